@@ -1,0 +1,32 @@
+using UnityEngine;
+
+/// <summary>
+/// Passes straight through to PrefsTool. The daily index is written as an int but read back as a
+/// string.
+/// </summary>
+public class DailyData : IData
+{
+    public DailyData()
+    {
+    }
+
+    public string GetDailyIndex()
+    {
+       return PrefsTool.GetDailyIndex();
+    }
+
+    public void SetDailyIndex(int dailyIndex)
+    {
+        PrefsTool.SetDailyIndex(dailyIndex);
+    }
+
+    public void SetTodayTime02(string time)
+    {
+        PrefsTool.SetTodayTime02(time);
+    }
+
+    public string GetTodayTime02()
+    {
+        return PrefsTool.GetTodayTime02();
+    }
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Enemy state that only sets its StateID; enter, leave, Act and Reason do nothing.
+/// </summary>
+public class Die : FSMState
+{
+    public Die(FSMSystem fsm, IEnemy mEnemy) : base(fsm, mEnemy)
+    {
+        stateID = StateID.Die;
+    }
+
+    public override void DoBeforeEntering()
+    {
+    }
+
+    public override void DoAfterLeaving()
+    {
+    }
+
+    public override void Act()
+    {
+    }
+
+    public override void Reason()
+    {
+    }
+}

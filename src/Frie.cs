@@ -1,0 +1,146 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+using DebugTool;
+
+/// <summary>
+/// 射击状态
+/// </summary>
+public class Frie : FSMState
+{
+    float animTime;                 //动画时间
+    float hAnimTime;                //累计动画时间
+
+    private float canvasScale;      //UIcanvases
+    private Image frieImg;          //射击点
+    private Transform fireTran;     //射击位置
+
+    const float Force = 2600;       //攻击力（该数值需要根据之前添加的那些具备的物理属性，进行综合调整）
+
+    public float speed;
+    public float stability;
+    public float sight;
+    public float clip;
+
+    public Frie(FSMSystem fsm, Player player) : base(fsm, player)
+    {
+        stateID = StateID.Frie;
+    }
+
+    public override void DoBeforeEntering()
+    {
+        hAnimTime = 0;
+        // Fire reuses the Begin clip and its length.
+        animTime = mPlayer.GetAnimLenth(AnimType.Begin);
+        mPlayer.PlayAnim(AnimType.Begin, false, 1f);
+        frieImg = mPlayer.curAttr.frieImg;
+        fireTran = mPlayer.curAttr.firePos;
+        canvasScale = GameObject.Find("Canvas").GetComponent<Canvas>().transform.localScale.x;
+        // A real scale of 1.32 pauses the listed tweens, and Reason holds this state until the
+        // scale is exactly 1 again.
+        tweenMng.SetTimeScale(1.32f, true);
+        FrieBullet();
+    }
+
+
+    /// <summary>
+    /// 开火，显示子弹
+    /// </summary>
+    void FrieBullet()
+    {
+        if (battleSystem.IsBattleOver)
+        {
+            return;
+        }
+
+        // An empty clip ends the battle instead of firing.
+        if (mPlayer.curAttr.clip <= 0)
+        {
+            Debuger.LogWarning("子弹不足！");
+            battleSystem.BattleOver();
+            return;
+        }
+        mPlayer.curAttr.clip--;
+        uiMng.GetPanel<BattlePanel>(PanelType.BattlePanel).SetClipTxt();
+
+        speed = mPlayer.curAttr.speed;
+        clip = mPlayer.curAttr.clip;
+
+        // Force = 2600 × speed / (speed + 100); a float speed of 100 gives 1300.
+        float f = mPlayer.curAttr.speed / (mPlayer.curAttr.speed + 100);
+        float Y = Force * f;
+
+        GameObject go = GameObject.Instantiate(mPlayer.curAttr.BulletObj);
+
+        Rigidbody rigidbody = go.GetComponent<Rigidbody>();
+
+        float windSpeed = stageData.GetStageConfig(MediaTool.Instance.StageID).WindSpeed;
+        float f1 = 1;
+        // Wind moves the ray origin 0.05 px right per unit of wind speed, and it sits 1 px below
+        // centre; wind 20 moves it 1 px.
+        float m = windSpeed * 0.05f;
+        Ray ray = mPlayer.playerMainCamera.ScreenPointToRay(new Vector3(Screen.width / 2f + m, Screen.height / 2f - f1, 0));
+
+        RaycastHit hit;
+
+        Vector3 position = Vector3.one;
+
+        // The bullet is only placed, pushed and followed by the camera when the ray hits a
+        // collider.
+        if (Physics.Raycast(ray, out hit))
+        {
+            position = (hit.point - fireTran.position).normalized;
+            go.transform.position = fireTran.position;
+            go.transform.forward = position;
+            mPlayer.curAttr.curBullet = go.AddComponent<Bullet>();
+            rigidbody.AddForce(position * Y);
+
+            if (hit.collider.CompareTag("Target"))
+            {
+                // Target collider names must parse as integers, or int.Parse throws.
+                int num = int.Parse(hit.collider.name);
+
+                MediaTool.Instance.HitData.isTarget = true;
+                MediaTool.Instance.HitData.Target = num;
+                MediaTool.Instance.HitData.hitCollider = hit.collider;
+                MediaTool.Instance.HitData.RaycastHit = hit;
+
+                Debuger.LogError("我击中" + num + "环了~");
+            }
+
+            audioMng.PlayEffect(MusicType.ACR_fire);
+
+            UnityInstanceBase<MoiveCamera>.Instance.FollowBulletMoive();
+        }
+    }
+
+    public override void DoAfterLeaving()
+    {
+    }
+
+    public override void Act()
+    {
+
+    }
+
+    public override void Reason()
+    {
+
+        // Elapsed time restarts while the scale differs from 1, so Reload waits for normal speed.
+        if (tweenMng.TimeScale != 1f)
+        {
+            hAnimTime = 0;
+        }
+        else
+        {
+            hAnimTime += Time.deltaTime;
+        }
+
+        // Goes to Reload after 10% of the clip length at normal speed.
+        if (hAnimTime >= 0.1f * animTime)
+        {
+            fsm.PerformTransition(Transition.Reload);
+        }
+    }
+
+}

@@ -1,0 +1,55 @@
+using DG.Tweening;
+using UnityEngine;
+
+/// <summary>
+/// Slides horStep along its right axis and back, yoyo, without end.
+/// </summary>
+public class HorTarget : IEnemy
+{
+    AnimationCurve animCurve = new AnimationCurve();
+
+    private float horStep = 5;
+    private float timer = 6;
+
+    private void Awake()
+    {
+        mEnemyType = EnemyType.HorTarget;
+    }
+
+    public override void OnInit()
+    {
+        base.OnInit();
+
+        RoleModel roleModel = roleData.GetRoleConfig(mEnemyType);
+        this.horStep = roleModel.HorStep;
+        timer = Random.Range(roleModel.HorTimeMin, roleModel.HorTimeMax);
+
+        DOAnim();
+
+    }
+
+    public override void OnUpdate()
+    {
+        base.OnUpdate();
+
+    }
+
+    public override void OnRelease()
+    {
+        base.OnRelease();
+    }
+
+    private void DOAnim()
+    {
+        // The target is computed once from the spawn position, so the loop always runs between
+        // these two points.
+        var Pos = transform.position + transform.right.normalized * horStep;
+        var Tween = transform.DOLocalMove(Pos, timer).OnComplete(() =>
+        {
+
+        });
+        Tween.SetEase(Ease.Linear);
+        Tween.SetLoops(-1, LoopType.Yoyo);
+        tweenMng.AddTween(Tween);
+    }
+}

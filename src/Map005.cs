@@ -1,0 +1,34 @@
+using UnityEngine;
+
+/// <summary>
+/// 地图5的状态
+/// </summary>
+public class Map005 : SceneState
+{
+    public Map005(SceneSystem sceneSystem) : base(sceneSystem) {
+        sceneID = SceneID.Map005;
+    }
+
+    public override void DoBeforeEntering()
+    {
+        Camera mainCamera = GameObject.Find("UICamera").GetComponent<Camera>();    //获取当前场景UI摄像机
+        // Only layer 8 is removed; layer 9 stays visible in this battle.
+        mainCamera.cullingMask &= ~(1 << 8);           //去除渲染3D层
+
+        //根据配置文件修改其类型
+        GameObject.Find("Canvas").GetComponent<Canvas>().renderMode = RenderMode.ScreenSpaceOverlay;
+        battleSystem.StartBattle();
+    }
+
+    public override void DoAfterLeaving()
+    {
+    }
+
+    public override void Act()
+    {
+    }
+
+    public override void Reason()
+    {
+    }
+}
