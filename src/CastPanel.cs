@@ -85,7 +85,7 @@ public class CastPanel : BasePanel
         scoreTxt.text = Player.Instance.curAttr.curScore + "";
         goldTxt.text = "x" + gold;
         expTxt.text = "x" + exp;
-        if (battleSystem.gameType == GameType.Advanture)
+        if (battleSystem.gameType == GameType.Stage)
         {
             string[] stageSp = MediaTool.Instance.StageID.Split('-');
             int stageIndex = int.Parse(stageSp[1]);

@@ -46,7 +46,7 @@ public class IEnemy : IRole
 
         NodeModel mapTimeModel = null;
 
-        if (battleSystem.gameType == GameType.Level)
+        if (battleSystem.gameType == GameType.Stage)
         {
             mapTimeModel = nodeData.GetNodeConfig(stageModel.NodeID);
         }

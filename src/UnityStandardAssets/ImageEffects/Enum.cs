@@ -16,6 +16,26 @@ public enum GunType { Pistol, Rifle, SRifle}
 /// </summary>
 public enum EnemyType { None, Static, HorTarget, Zombie, Hostage, Deer, Fox, Rabbit, Clown, Robber, Scarecrow, MoveVer, Rotate, Seesaw }
 /// <summary>
+/// 动画类型
+/// </summary>
+public enum AnimType { Begin, Idle, Frie, Aim, Reload }
+/// <summary>
+/// 奖励类型
+/// </summary>
+public enum AwardType { None, Gold, SNH }
+/// <summary>
+/// 玩法类型
+/// </summary>
+public enum BattleType { Board, Survie, Rescue }
+/// <summary>
+/// 枪属性类型
+/// </summary>
+public enum AttrType { Speed, Stability, Sight, Clip }
+/// <summary>
+/// 角色模型类型, the prefabs Prefabs/Role/&lt;BodyType&gt;
+/// </summary>
+public enum BodyType { None, Target01, Target02, Man01, Man02, Zombie01, Deer01, Fox01, Rabbit01, Clown01, Board01 }
+/// <summary>
 /// 场景类型
 /// </summary>
 public enum SceneType { Init, Loading, Main, Map001, Map002, Map003, Map004, Map005 }
