@@ -57,7 +57,7 @@ static void Click(string path)
 }
 
 // The fire button of the battle panel carries PressCheck.
-static PressCheck FireButton() => GameObject.Find("Canvas/BattlePanel(Clone)/FireBtn").GetComponent<PressCheck>();
+static PressCheck FireButton() => Lookup("BattlePanel(Clone)").Find("FireBtn").GetComponent<PressCheck>();
 
 static void Swipe(string arg)
 {

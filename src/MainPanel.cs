@@ -249,7 +249,7 @@ public class MainPanel : BasePanel, IBeginDragHandler, IDragHandler, IEndDragHan
             IsCanUpdate = true;
             if (!sNHSystem.IsUpdateing)
             {
-                TimerTool.Instance.Invoke(1f, sNHSystem.UpdateSNHTime);
+                TimerTool.Instance.Invoke(1f, sNHSystem.UpdateSNHTime, true);
             }
         }
         else

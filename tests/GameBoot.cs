@@ -18,9 +18,14 @@ public static class GameBoot
 
     public static string NewData() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "sniper-" + Guid.NewGuid())).FullName;
 
-    /// <summary>A fresh start of the program on that data: prefs set by <paramref name="before"/> first, then about 4 s to the main menu.</summary>
+    /// <summary>A fresh start of the program on that data, about 4 s to the main menu; <paramref name="before"/> saves progress from an earlier run first.</summary>
     public static void Start(string data, Action before = null, bool guides = false)
     {
+        if (before != null)
+        {
+            Start(data, null, guides);
+            before();
+        }
         Engine.DataPath = data;
         Engine.Reset();
         typeof(ClassInstanceBase<MediaTool>).GetField("intance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
@@ -34,7 +39,6 @@ public static class GameBoot
                 PrefsTool.SetPanelFrist(PanelType.StagePanel, map + "_9");
             }
         }
-        before?.Invoke();
         new GameObject("GameFacade").AddComponent<GameFacade>();
         Engine.Run(4);
     }
@@ -47,6 +51,9 @@ public static class GameBoot
         Assert.True(button.isActiveAndEnabled, "the button can't be tapped");
         button.onClick.Invoke();
     }
+
+    /// <summary>The live components of that type in the scene.</summary>
+    public static List<T> All<T>() => Engine.Roots.SelectMany(r => r.GetComponentsInChildren<T>()).ToList();
 
     public static string Text(Component c, string path) => c.transform.Find(path).GetComponent<Text>().text;
 
