@@ -9,6 +9,8 @@ public class BattleTests
     {
         Start(NewData());
         PlayStage(1, "1-1");
+        Assert.Equal(0, GameObject.Find("UICamera").GetComponent<Camera>().cullingMask & (1 << 8 | 1 << 9));
+        Assert.Equal(RenderMode.ScreenSpaceOverlay, GameObject.Find("Canvas").GetComponent<Canvas>().renderMode);
         BattlePanel battle = Panel<BattlePanel>(PanelType.BattlePanel);
         Assert.Equal("10", battle.passTxt.text);
         Assert.Equal("0", battle.scoreTxt.text);
@@ -39,6 +41,18 @@ public class BattleTests
         Assert.Equal("0", cast.scoreTxt.text);
         Assert.Equal(1, PrefsTool.GetRankingCount());
         Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void ARescueStageAddsAHostage()
+    {
+        Start(NewData(), () => PrefsTool.SetPassStageCount(13));
+        PlayStage(2, "2-5");
+        Assert.Single(All<Hostage>());
+        Assert.Equal(2, All<Robber>().Count);
+        Assert.Equal(2, GameFacade.Instance.sysMng.battleSystem.RoleCount);
+        Assert.Equal("风速:2", Panel<BattlePanel>(PanelType.BattlePanel).windObj.transform.Find("WindLeft/WindSpeedTxt").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.False(Panel<BattlePanel>(PanelType.BattlePanel).windObj.transform.Find("WindRight").gameObject.activeSelf);
     }
 
     [Fact]
