@@ -32,8 +32,10 @@ public class BattleTests
             Fire();
             Assert.Equal((6 - shot) + "/6", battle.clipTxt.text);
             Assert.True(player.curAttr.curBullet != null);
+            Assert.True(MoiveCamera.Instance.isFollow && !player.playerMainCamera.enabled);
             Engine.Run(7.5f);
             Assert.True(player.curAttr.curBullet == null);
+            Assert.True(!MoiveCamera.Instance.isFollow && player.playerMainCamera.enabled);
         }
         Engine.Run(2.5f);
         CastPanel cast = Panel<CastPanel>(PanelType.CastPanel);

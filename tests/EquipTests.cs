@@ -43,6 +43,10 @@ public class EquipTests
 
         PrefsTool.SetPartLevel(PartType.Clip, 1001, 4);
         Click(equip.clipBtn);
+        Assert.Equal("ClipOK", equip.clipBtn.GetComponent<Image>().sprite.name);
+        Assert.Equal("BulletNO", equip.bulletBtn.GetComponent<Image>().sprite.name);
+        Engine.Run(0.6f);
+        Assert.Equal(Quaternion.Euler(0, 90, 0), equip.equipsTran.Find("BackImg1001").localRotation);
         Click(equip.upLevelBtn);
         Engine.Run(0.1f);
         Assert.Contains("已经满级", Messages());

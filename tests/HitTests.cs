@@ -64,6 +64,7 @@ public class HitTests
         Assert.Equal(75, PrefsTool.GetUserExp());
         Assert.Equal(10, PrefsTool.GetStageFill("1-1"));
         Assert.Equal(1, PrefsTool.GetPassStageCount());
+        Assert.Contains("10环", Messages());
 
         Click(cast.mainBtn);
         Engine.Run(4);

@@ -30,7 +30,9 @@ public class StageChoiceTests
         Assert.Equal(20, PrefsTool.GetUserSNH());
         Engine.Run(0.7f);
         Assert.Equal(18, PrefsTool.GetUserSNH());
-        Engine.Run(4);
+        Engine.Run(1.6f);
+        Assert.InRange(Panel<LoadingPanel>(PanelType.LoadingPanel).transform.Find("FillImg/Fill").GetComponent<Image>().fillAmount, 0.45f, 0.6f);
+        Engine.Run(2.4f);
         Assert.Equal(SceneType.Map002, GameFacade.Instance.scenesMng.sceneType);
         Assert.NotNull(Panel<BattlePanel>(PanelType.BattlePanel));
         Assert.Empty(Engine.Exceptions);
@@ -96,7 +98,7 @@ public class StageChoiceTests
         int Yellow(int s) => Enumerable.Range(1, 3).Count(i => StageTran(stage, 1, s).Find("Star/Star0" + i).GetComponent<Image>().sprite?.name == "Yellow");
         Assert.Equal(new[] { 1, 2, 3, 0 }, new[] { Yellow(1), Yellow(2), Yellow(3), Yellow(4) });
 
-        stage.StageBtnClick(StageTran(stage, 1, 3), "1-3");
+        Click(StageTran(stage, 1, 3).GetComponent<Button>());
         Assert.Equal("x50", stage.awardGoldTxt.text);
         Click(stage.exitBtn);
         Assert.Null(Panel<StagePanel>(PanelType.StagePanel));

@@ -109,6 +109,7 @@ namespace UnityEngine
             Resources.cache.Clear();
             PlayerPrefs.Load();
             AndroidJavaObject.Requests.Clear();
+            Handheld.Vibrations = 0;
         }
 
         static List<MonoBehaviour> Live()

@@ -118,7 +118,7 @@ namespace UnityEngine
 
     public static class Handheld
     {
-        public static int Vibrations { get; private set; }
+        public static int Vibrations { get; internal set; }
         public static void Vibrate()
         {
             Vibrations++;
