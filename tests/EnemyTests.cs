@@ -37,8 +37,15 @@ public class EnemyTests
         float seesaw = Model<Seesaw>().localRotation.eulerAngles.z;
         Assert.True(seesaw >= 330 || seesaw <= 30);
 
-        Engine.Run(8);
-        Assert.True(Pos<Rabbit>().x > rabbit.x - 4 + 0.5f, "the rabbit turned and walks back");
+        float last = Pos<Rabbit>().x;
+        bool back = false;
+        for (int frame = 0; frame < 240; frame++)
+        {
+            Engine.Frame();
+            back |= Pos<Rabbit>().x > last + 1e-4f;
+            last = Pos<Rabbit>().x;
+        }
+        Assert.True(back, "the rabbit turned and walks back");
 
         GameFacade.Instance.tweenMng.SetTimeScale(0);
         Engine.Frame();

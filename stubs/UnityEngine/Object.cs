@@ -62,8 +62,9 @@ namespace UnityEngine
                     }
                     f.SetValue(to, v);
                 }
-            foreach (var (_, to) in pairs)
+            foreach (var (from, to) in pairs)
             {
+                if (from is Behaviour b) ((Behaviour)to).enabled = b.enabled;
                 if (clone.blank) Placeholders.Fill(to);
                 Engine.Register(to);
             }
