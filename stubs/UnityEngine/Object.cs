@@ -65,7 +65,7 @@ namespace UnityEngine
             foreach (var (from, to) in pairs)
             {
                 if (from is Behaviour b) ((Behaviour)to).enabled = b.enabled;
-                if (clone.blank) Placeholders.Fill(to);
+                if (to.gameObject.blank) Placeholders.Fill(to);
                 Engine.Register(to);
             }
             object result = original is GameObject ? clone : map[original];
