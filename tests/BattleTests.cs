@@ -62,7 +62,7 @@ public class BattleTests
     {
         Start(NewData());
         PlayStage(1, "1-1");
-        PressCheck fire = GameObject.Find("Canvas/BattlePanel(Clone)/FireBtn").GetComponent<PressCheck>();
+        PressCheck fire = FireButton();
         fire.OnPointerDown();
         Engine.Run(0.5f);
         fire.OnPointerUp();

@@ -74,10 +74,13 @@ public static class GameBoot
         Engine.Run(1.5f);
     }
 
+    /// <summary>The battle panel's fire button, as the host taps it.</summary>
+    public static PressCheck FireButton() => GameObject.Find("Canvas/BattlePanel(Clone)/FireBtn").GetComponent<PressCheck>();
+
     /// <summary>Holds the fire button until the scope is up, then lets go.</summary>
     public static void Fire()
     {
-        PressCheck fire = GameObject.Find("Canvas/BattlePanel(Clone)/FireBtn").GetComponent<PressCheck>();
+        PressCheck fire = FireButton();
         fire.OnPointerDown();
         Engine.Run(1.5f);
         fire.OnPointerUp();

@@ -12,7 +12,7 @@ namespace UnityEngine
 {
     public static class Debug
     {
-        static void Write(string kind, object message) { if (!Engine.Quiet) Console.WriteLine($"[{kind}] {message}"); }
+        internal static void Write(string kind, object message) { if (!Engine.Quiet) Console.WriteLine($"[{kind}] {message}"); }
         public static void Log(object message, Object context = null) => Write("Log", message);
         public static void LogWarning(object message, Object context = null) => Write("Warning", message);
         public static void LogError(object message, Object context = null) => Write("Error", message);
@@ -122,7 +122,7 @@ namespace UnityEngine
         public static void Vibrate()
         {
             Vibrations++;
-            if (!Engine.Quiet) Console.WriteLine("[phone] vibrate");
+            Debug.Write("phone", "vibrate");
         }
     }
 
@@ -146,7 +146,7 @@ namespace UnityEngine
         {
             string request = string.Join(", ", args);
             Requests.Add(request);
-            if (!Engine.Quiet) Console.WriteLine($"[phone] {methodName} {request}");
+            Debug.Write("phone", methodName + " " + request);
         }
     }
 
