@@ -80,12 +80,12 @@ public class DailyPanel : BasePanel
         return dt;
     }
     /// <summary>
-    /// The gate passes with 1 stamina but always spends 2.
+    /// The gate refuses below the 2 stamina that it spends.
     /// </summary>
     bool CheckSNH()
     {
         int curSNH = userData.GetUserSNH();
-        if (curSNH < 1)
+        if (curSNH < 2)
         {
             MediaTool.Instance.isSNHClick = true;
             if (!MediaTool.Instance.IsSDKMask)

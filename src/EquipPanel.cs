@@ -289,13 +289,11 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 	{
 		//体力刷新
 		int snh = userData.GetUserSNH();
-		// The same /80 text and fill are also produced by RefreshSNH, which callers use to pass
-		// their own text and fill.
-		string snhText = snh+"/80";
+		// Stamina is shown as current over its cap of 20, as StagePanel shows it.
+		string snhText = snh+"/20";
 		snhTxt.text = snhText;
-		// The fill uses float division against a cap of 80. For example, 40 gives 0.5. Values
-		// above 80 are not clamped here.
-		float snhFill = snh/ 80f;
+		// For example, 10 stamina fills the bar to 0.5.
+		float snhFill = snh/ 20f;
 		snhTxt.transform.parent.Find("Fill").GetComponent<Image>().fillAmount = snhFill;
 
 

@@ -46,8 +46,8 @@ public class DoResponse
     public void SDKResponse(JsonModel jsonModel)
     {
         FucIDType fucIDType = (FucIDType)jsonModel.Data.FucID;
-        // Runs for every reply, so Code must be "true" or "false", in any case, even when the
-        // branch ignores it. Otherwise bool.Parse throws.
+        // Runs for every reply, so Code must be "true" or "false", in any case, even for a branch
+        // that ignores it. Otherwise bool.Parse throws.
         bool resBool = bool.Parse(jsonModel.Data.Code);
         switch (fucIDType)
         {
@@ -57,6 +57,8 @@ public class DoResponse
             case FucIDType.IsCanWatch:
                 break;
             case FucIDType.IsWatchOver:
+                // An advert not watched to its end pays nothing.
+                if (!resBool) break;
                 // The reward type comes from the last SDKAction call, so a new request made before
                 // this reply arrives changes what gets paid.
                 switch (UnityInstanceBase<SDKTool>.Instance.doAction.awardType)

@@ -21,6 +21,10 @@ public class AdvertTests
         Start(NewData());
         Reply(10, "false");
         MainPanel main = NewMainMenu();
+        Click(main.goldBtn);
+        Click(Panel<AddPanel>(PanelType.AddPanel).watchBtn);
+        Reply(2, "false");
+        Assert.Equal(0, PrefsTool.GetUserGold());
         for (int watched = 1; watched <= 11; watched++)
         {
             Click(main.goldBtn);

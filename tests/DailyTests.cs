@@ -59,14 +59,15 @@ public class DailyTests
     }
 
     [Fact]
-    public void NoStaminaRefusesAndOffersTheAdvertWhenUnmasked()
+    public void TooLittleStaminaRefusesAndOffersTheAdvertWhenUnmasked()
     {
         Start(NewData());
-        PrefsTool.SetUserSNH(0);
+        PrefsTool.SetUserSNH(1);
         DailyPanel daily = OpenDaily();
         Click(daily.newBrushBtn);
         Engine.Run(0.5f);
         Assert.Contains("体力不足", Messages());
+        Assert.Equal(1, PrefsTool.GetUserSNH());
         Assert.Same(daily, Panel<DailyPanel>(PanelType.DailyPanel));
         Assert.Null(Panel<AddPanel>(PanelType.AddPanel));
         MediaTool.Instance.IsSDKMask = false;

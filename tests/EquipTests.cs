@@ -20,7 +20,8 @@ public class EquipTests
         Assert.Equal("沙漠之鹰", equip.gunNameTxt.text);
         Assert.Equal("价格0", equip.priceTxt.text);
         Assert.Equal("120", equip.goldTxt.text);
-        Assert.Equal("20/80", equip.snhTxt.text);
+        Assert.Equal("20/20", equip.snhTxt.text);
+        Assert.Equal(1, equip.snhTxt.transform.parent.Find("Fill").GetComponent<Image>().fillAmount);
         Assert.Equal("1级", Text(equip.bulletBtn, "Txt"));
         Assert.Equal("BulletOK", equip.bulletBtn.GetComponent<Image>().sprite.name);
         Assert.Equal(65 / 200f, equip.speedFill.Find("Fill").GetComponent<Image>().fillAmount, 3);
