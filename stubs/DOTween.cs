@@ -7,9 +7,7 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    public delegate void TweenCallback();
-
-    public enum Ease { Unset, Linear, InOutQuad, OutQuad, InOutBack }
+    public enum Ease { Linear, InOutQuad, OutQuad, InOutBack }
 
     public enum LoopType { Restart, Yoyo }
 
@@ -24,7 +22,7 @@ namespace DG.Tweening
         Ease ease = Ease.OutQuad;
         bool paused;
         internal bool killed;
-        TweenCallback onComplete;
+        Action onComplete;
 
         internal Tween(Transform target, float duration, Action<float> apply)
         {
@@ -34,7 +32,7 @@ namespace DG.Tweening
             DOTween.tweens.Add(this);
         }
 
-        public Tween OnComplete(TweenCallback action) { onComplete = action; return this; }
+        public Tween OnComplete(Action action) { onComplete = action; return this; }
         public Tween SetEase(Ease e) { ease = e; return this; }
         public Tween SetLoops(int count, LoopType type = LoopType.Restart) { loops = count; loopType = type; return this; }
         public void Pause() => paused = true;
@@ -109,7 +107,7 @@ namespace DG.Tweening
     }
 
     /// <summary>The Transform shortcuts the game calls.</summary>
-    public static class ShortcutExtensions
+    public static class TransformTweens
     {
         static Tween Vector(Transform t, float d, Vector3 from, Vector3 to, Action<Vector3> set) =>
             new Tween(t, d, p => set(Vector3.LerpUnclamped(from, to, p)));

@@ -4,11 +4,11 @@ using UnityEngine;
 
 public class ETCTouchPad : MonoBehaviour
 {
-    public ETCAxis axisX = new ETCAxis();
-    public ETCAxis axisY = new ETCAxis();
+    public PadAxis axisX = new PadAxis();
+    public PadAxis axisY = new PadAxis();
 }
 
-public class ETCAxis
+public class PadAxis
 {
     public float speed;
     public float inertia;

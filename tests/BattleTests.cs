@@ -32,9 +32,14 @@ public class BattleTests
             Fire();
             Assert.Equal((6 - shot) + "/6", battle.clipTxt.text);
             Assert.True(player.curAttr.curBullet != null);
-            Assert.True(MoiveCamera.Instance.isFollow && !player.playerMainCamera.enabled);
-            Engine.Run(7.5f);
-            Assert.True(player.curAttr.curBullet == null);
+            float flown = 0;
+            for (; player.curAttr.curBullet != null && flown < 7; flown += Time.deltaTime)
+            {
+                Assert.True(MoiveCamera.Instance.isFollow && !player.playerMainCamera.enabled);
+                Engine.Frame();
+            }
+            Assert.InRange(flown, 5.9f, 6.1f);
+            Engine.Run(3);
             Assert.True(!MoiveCamera.Instance.isFollow && player.playerMainCamera.enabled);
         }
         Engine.Run(2.5f);
@@ -122,7 +127,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void CastPanelLoadsTheNextStageOrRefusesWithoutStamina()
+    public void CastPanelRefusesAgainWithoutStamina()
     {
         Start(NewData(), () => PrefsTool.SetPassStageCount(2));
         PlayStage(1, "1-3");
@@ -135,14 +140,6 @@ public class BattleTests
         Engine.Run(2);
         Assert.Contains("体力不足!", Messages());
         Assert.Same(cast, Panel<CastPanel>(PanelType.CastPanel));
-
-        PrefsTool.SetUserSNH(10);
-        MediaTool.Instance.StageID = "1-9";
-        cast.nextBtn.onClick.Invoke();
-        Assert.Equal("2-1", MediaTool.Instance.StageID);
-        Assert.Equal(8, PrefsTool.GetUserSNH());
-        Engine.Run(5);
-        Assert.Equal(SceneType.Map002, GameFacade.Instance.scenesMng.sceneType);
-        Assert.Equal("15", Panel<BattlePanel>(PanelType.BattlePanel).passTxt.text);
+        Assert.Equal(1, PrefsTool.GetUserSNH());
     }
 }

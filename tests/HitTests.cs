@@ -66,11 +66,12 @@ public class HitTests
         Assert.Equal(1, PrefsTool.GetPassStageCount());
         Assert.Contains("10环", Messages());
 
-        Click(cast.mainBtn);
-        Engine.Run(4);
-        Click(Panel<MainPanel>(PanelType.MainPanel).stageBtns[0]);
-        Engine.Run(0.5f);
+        Click(cast.nextBtn);
         Assert.Equal("1-2", MediaTool.Instance.StageID);
+        Assert.Equal(16, PrefsTool.GetUserSNH());
+        Engine.Run(5);
+        Assert.Equal(SceneType.Map001, GameFacade.Instance.scenesMng.sceneType);
+        Assert.Equal("15", Panel<BattlePanel>(PanelType.BattlePanel).passTxt.text);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -87,6 +88,12 @@ public class HitTests
         Assert.Equal(50, PrefsTool.GetUserGold());
         Assert.Equal(25, PrefsTool.GetUserExp());
         Assert.Equal(3, PrefsTool.GetPassStageCount());
+
+        Click(Panel<CastPanel>(PanelType.CastPanel).mainBtn);
+        Engine.Run(4);
+        Click(Panel<MainPanel>(PanelType.MainPanel).stageBtns[0]);
+        Engine.Run(0.5f);
+        Assert.Equal("1-4", MediaTool.Instance.StageID);
     }
 
     [Fact]

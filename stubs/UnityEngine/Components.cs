@@ -40,12 +40,9 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop, mute;
-        public float volume = 1;
-        public bool isPlaying { get; private set; }
         /// <summary>Every clip this source has played, in order.</summary>
         public readonly List<AudioClip> played = new List<AudioClip>();
-        public void Play() { isPlaying = true; played.Add(clip); }
-        public void Stop() => isPlaying = false;
+        public void Play() => played.Add(clip);
         public void PlayOneShot(AudioClip oneShot) => played.Add(oneShot);
     }
 
@@ -87,10 +84,9 @@ namespace UnityEngine
     {
         static readonly List<Rigidbody> bodies = new List<Rigidbody>();
         public Vector3 velocity;
-        public float mass = 1;
         public Rigidbody() { bodies.Add(this); }
 
-        public void AddForce(Vector3 force) => velocity += force * Time.fixedDeltaTime / mass;
+        public void AddForce(Vector3 force) => velocity += force * Time.fixedDeltaTime;
 
         internal static void Step(float dt)
         {
@@ -124,11 +120,10 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
+        public void Play() { }
     }
 
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera }
 
     public class Canvas : Behaviour
     {

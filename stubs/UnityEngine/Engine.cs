@@ -15,7 +15,6 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1;
-        public static float time { get; internal set; }
     }
 
     public class YieldInstruction { }
@@ -71,7 +70,6 @@ namespace UnityEngine
                 foreach (MonoBehaviour b in Live()) Send(b, "FixedUpdate");
             }
             Time.deltaTime = seconds * Time.timeScale;
-            Time.time += Time.deltaTime;
             RunStarts();
             foreach (MonoBehaviour b in Live()) Send(b, "Update");
             foreach (MonoBehaviour b in Live()) Resume(b, r => r.wait is not WaitForEndOfFrame);
@@ -104,7 +102,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in roots.ToList()) go.DestroyNow();
             roots.Clear(); destroyQueue.Clear(); behaviours.Clear(); loads.Clear(); Exceptions.Clear();
-            Time.timeScale = 1; Time.time = 0; fixedTime = 0;
+            Time.timeScale = 1; fixedTime = 0;
             DG.Tweening.DOTween.KillAll();
             Resources.cache.Clear();
             PlayerPrefs.Load();
@@ -204,9 +202,10 @@ namespace UnityEngine
         {
             foreach (Routine r in b.routines.ToList())
             {
+                if (!due(r)) continue;
                 if (r.wait is WaitForSeconds && (r.left -= Time.deltaTime) > 0) continue;
                 if (r.wait is AsyncOperation op && !op.isDone) continue;
-                if (due(r)) Step(b, r);
+                Step(b, r);
             }
         }
 

@@ -74,7 +74,7 @@ namespace UnityEngine
 
         static GameObject CloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map, List<(Component, Component)> pairs)
         {
-            var go = new GameObject(src.name, src.blank, false) { tag = src.tag, layer = src.layer };
+            var go = new GameObject(src.name, src.blank, false) { tag = src.tag };
             go.activeSelfFlag = src.activeSelfFlag;
             go.transform.SetParent(parent, false);
             go.transform.localPosition = src.transform.localPosition;
@@ -101,7 +101,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelfFlag = true, blank, asset, keep, dying;
         public string tag = "Untagged";
-        public int layer;
         public Transform transform { get; }
         public GameObject gameObject => this;
 

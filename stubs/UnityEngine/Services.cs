@@ -23,7 +23,6 @@ namespace UnityEngine
         class Store
         {
             public Dictionary<string, int> Ints { get; set; } = new Dictionary<string, int>();
-            public Dictionary<string, float> Floats { get; set; } = new Dictionary<string, float>();
             public Dictionary<string, string> Strings { get; set; } = new Dictionary<string, string>();
         }
         static Store store;
@@ -45,15 +44,13 @@ namespace UnityEngine
             Save();
         }
         public static void SetInt(string key, int value) => Set(Data.Ints, key, value);
-        public static void SetFloat(string key, float value) => Set(Data.Floats, key, value);
         public static void SetString(string key, string value) => Set(Data.Strings, key, value);
         public static int GetInt(string key, int defaultValue = 0) => Data.Ints.TryGetValue(key, out int v) ? v : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0) => Data.Floats.TryGetValue(key, out float v) ? v : defaultValue;
         public static string GetString(string key, string defaultValue = "") => Data.Strings.TryGetValue(key, out string v) ? v : defaultValue;
-        public static bool HasKey(string key) => Data.Ints.ContainsKey(key) || Data.Floats.ContainsKey(key) || Data.Strings.ContainsKey(key);
+        public static bool HasKey(string key) => Data.Ints.ContainsKey(key) || Data.Strings.ContainsKey(key);
         public static void DeleteKey(string key)
         {
-            Data.Ints.Remove(key); Data.Floats.Remove(key); Data.Strings.Remove(key);
+            Data.Ints.Remove(key); Data.Strings.Remove(key);
         }
     }
 
@@ -126,7 +123,7 @@ namespace UnityEngine
         }
     }
 
-    public enum EventType { MouseDown, MouseUp, MouseDrag }
+    public enum EventType { MouseDown, MouseDrag }
 
     public class Event
     {
