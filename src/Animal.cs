@@ -150,7 +150,7 @@ public class Animal : IEnemy
         isCanWalk = false;
         // With dirIndex -1 and horStep 5, the target is 5 units along -right. After the -180°
         // turn, right points the other way, so the next leg returns.
-        var Pos = transform.position + transform.right.normalized * horStep * dirIndex;
+        var Pos = transform.localPosition + transform.localRotation * Vector3.right * horStep * dirIndex;
         tween01 = transform.DOLocalMove(Pos, timer);
         tween01.SetEase(Ease.Linear);
         tween01.OnComplete(() =>

@@ -219,7 +219,8 @@ public class Bullet : MonoBehaviour
 
         // Must come after the hole has read RaycastHit.
         MediaTool.Instance.HitData.Refresh();
-        StartCoroutine(DestoryEffect(5f, cloneHole.gameObject));
+        // Run on the hole, since the bullet's own coroutines end with it below.
+        cloneHole.GetComponent<ShellHole>().StartCoroutine(DestoryEffect(5f, cloneHole.gameObject));
         Destroy(gameObject);
     }
     private IEnumerator DestoryEffect(float timer, GameObject go)

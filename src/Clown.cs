@@ -44,7 +44,7 @@ public class Clown : IEnemy
 
     private void DOAnim()
     {
-        tween = transform.DOLocalMoveY(transform.position.y + horStep, timer).OnComplete(() =>
+        tween = transform.DOLocalMoveY(transform.localPosition.y + horStep, timer).OnComplete(() =>
         {
 
         });

@@ -334,14 +334,14 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 					Destroy(gun1.gameObject);
 				}
 			}
-			// A gun model is built for every page, not only the current one. It is rebuilt only
-			// when its GunPos is empty or a forced refresh was requested, so normal paging reuses
-			// the existing models.
+			// A gun model is built for every page, not only the current one, each with its own part
+			// levels. It is rebuilt only when its GunPos is empty or a forced refresh was requested,
+			// so normal paging reuses the existing models.
 			if (gunPosTran.childCount == 0 || isGunRefresh)
 			{
 				//创建枪
 				gun = GunFactoryTool.CreateGun(item.Value.ID, gunPosTran,
-					clipLvl, stockLvl, sightLvl);
+					partData.GetPartLevel(PartType.Clip, item.Value.ID), partData.GetPartLevel(PartType.Stock, item.Value.ID), partData.GetPartLevel(PartType.Sight, item.Value.ID));
 			}
 			gun = gunPosTran.GetChild(0).gameObject;
 
@@ -633,7 +633,8 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 			// The Init listener is replaced here, so the owned state re-adds the same handler.
 			upLevelBtn.onClick.RemoveAllListeners();
 			upLevelBtn.onClick.AddListener(UpLevelClick);
-			upLevelBtn.GetComponent<Image>().sprite = upLevelOK;
+			// A part at its top level keeps the 'no' sprite set above.
+			upLevelBtn.GetComponent<Image>().sprite = curPartLvl < 4 ? upLevelOK : upLevelNO;
 		}
 		else
 		{

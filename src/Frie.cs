@@ -86,7 +86,7 @@ public class Frie : FSMState
         Vector3 position = Vector3.one;
 
         // The bullet is only placed, pushed and followed by the camera when the ray hits a
-        // collider.
+        // collider; a shot that hits nothing takes its unused bullet away again.
         if (Physics.Raycast(ray, out hit))
         {
             position = (hit.point - fireTran.position).normalized;
@@ -111,6 +111,10 @@ public class Frie : FSMState
             audioMng.PlayEffect(MusicType.ACR_fire);
 
             UnityInstanceBase<MoiveCamera>.Instance.FollowBulletMoive();
+        }
+        else
+        {
+            GameObject.Destroy(go);
         }
     }
 

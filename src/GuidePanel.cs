@@ -196,6 +196,12 @@ public class GuidePanel : BasePanel
         dirTran.Find("RoleIcon").GetComponent<Image>().sprite = Resources.Load<Sprite>("Icon/RoleIcon/" + guideModel.Icon);
         dirTran.Find("RoleIcon").localPosition = VectorTool.ParseVector(guideModel.IconPos);
         dirTran.Find("SpeakTxt").GetComponent<Text>().text = guideModel.SpeakDec;
+        // Step 15 types its line with ShowSpeak, which turns the guide's buttons back on; the other
+        // steps show it whole, since the battle guide comes while the game is paused.
+        if (isGuide15)
+        {
+            ShowSpeak(dirTran.Find("SpeakTxt").GetComponent<Text>(), guideModel.SpeakDec);
+        }
 
 
         dirTran.gameObject.SetActive(true);
@@ -269,8 +275,8 @@ public class GuidePanel : BasePanel
         base.OnResume();
     }
     /// <summary>
-    /// Turns back on every button the guide disabled, so nothing stays locked after the overlay
-    /// closes.
+    /// Turns back on every button the guide disabled and drops the last step's lift, so nothing
+    /// stays locked or above later panels after the overlay closes.
     /// </summary>
     public override void OnExit()
     {
@@ -280,6 +286,11 @@ public class GuidePanel : BasePanel
             SetGuideBtn(true, btn);
         }
         btnlist.Clear();
+        for (int i = 0, length = depthList.Count; i < length; i++)
+        {
+            DestoryComponent(depthList[i].gameObject);
+        }
+        depthList.Clear();
     }
 
     private void NextBtnClick()

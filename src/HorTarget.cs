@@ -41,9 +41,9 @@ public class HorTarget : IEnemy
 
     private void DOAnim()
     {
-        // The target is computed once from the spawn position, so the loop always runs between
-        // these two points.
-        var Pos = transform.position + transform.right.normalized * horStep;
+        // The target is computed once from the spawn position, in the parent's space as the tween
+        // moves, so the loop always runs between these two points.
+        var Pos = transform.localPosition + transform.localRotation * Vector3.right * horStep;
         var Tween = transform.DOLocalMove(Pos, timer).OnComplete(() =>
         {
 

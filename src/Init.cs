@@ -43,6 +43,8 @@ public class Init : SceneState
         if (IsInitOK)
         {
             fsm.mSceneMng.PerformScene(SceneType.Main, true);
+            // Cleared after the switch, as Loading does, so the load is asked for once.
+            IsInitOK = false;
         }
     }
 }

@@ -38,9 +38,9 @@ public class MoveVer : IEnemy
     //动画
     private void DOAnim()
     {
-        // Loops forever as a yoyo: the model goes to the target height and back, taking timer
+        // Loops forever as a yoyo: the model goes horStep above its place and back, taking timer
         // seconds for each leg.
-        Tween scaleTween = model.DOLocalMoveY(transform.position.y + horStep, timer).OnComplete(() =>
+        Tween scaleTween = model.DOLocalMoveY(model.localPosition.y + horStep, timer).OnComplete(() =>
         {
         }).SetEase(Ease.Linear).SetLoops(-1, LoopType.Yoyo);
         // Handed to tweenMng, not kept in a field here.

@@ -35,9 +35,9 @@ public class Robber : IEnemy
     //动画
     private void DOAnim()
     {
-        // Target is horStep along the enemy's right, e.g. at (0,0,10) facing forward with horStep
-        // 5 it is (5,0,10).
-        Vector3 moveVec = (transform.position + transform.right.normalized * horStep);
+        // Target is horStep along the enemy's right in its parent's space, e.g. at (0,0,10) facing
+        // forward with horStep 5 it is (5,0,10).
+        Vector3 moveVec = (transform.localPosition + transform.localRotation * Vector3.right * horStep);
         tween = transform.DOLocalMove(moveVec, timer).OnComplete(() =>
         {
         }).SetEase(Ease.Linear).SetLoops(-1, LoopType.Yoyo);
@@ -49,7 +49,7 @@ public class Robber : IEnemy
 
     /// <summary>
     /// Stops the slide, tips the enemy 90 degrees about X over half a second, then counts it down
-    /// and destroys it a second later.
+    /// and destroys it with its pivot a second later.
     /// </summary>
     public override void SetBeHit(int loopCount)
     {
@@ -70,7 +70,7 @@ public class Robber : IEnemy
             battleSystem.RoleCount--;
             UnityInstanceBase<TimerTool>.Instance.Invoke(1, () =>
             {
-                Destroy(this.gameObject);
+                Destroy(go);
             }, false);
         });
     }

@@ -72,9 +72,10 @@ public class SNHSystem : ISystem
         if (timeArr == null)
         { return; }
 
-        int hour = DateTime.Now.Hour;
-        int minute = DateTime.Now.Minute;
-        int second = DateTime.Now.Second;
+        DateTime now = DateTime.Now;
+        int hour = now.Hour;
+        int minute = now.Minute;
+        int second = now.Second;
 
         int aTotalMinute = 0;
         int elapsedMinute = (hour * 60 + minute) - (timeArr[0] * 60 + timeArr[1]);
@@ -83,7 +84,8 @@ public class SNHSystem : ISystem
             aTotalMinute = elapsedMinute * 60 / unitSecond;
         }
 
-        AddSNHCount(aTotalMinute);
+        // Each whole 120-second tick while away gives 2, as a tick does while the game runs.
+        AddSNHCount(aTotalMinute * 2);
         hUnitSecond -= second;
         isCheck = true;
     }
@@ -202,9 +204,10 @@ public class SNHSystem : ISystem
     private void SaveSNHSystem()
     {
         //记录退出时的时间
-        int h = DateTime.Now.Hour;
-        int m = DateTime.Now.Minute;
-        int s = DateTime.Now.Second;
+        DateTime now = DateTime.Now;
+        int h = now.Hour;
+        int m = now.Minute;
+        int s = now.Second;
         useTimeArr[0] = h;
         useTimeArr[1] = m;
         useTimeArr[2] = s;

@@ -49,7 +49,6 @@ public class StageBtn : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDragHan
         if (Event.current.type == EventType.MouseDrag)
         {
             touchSecond = Event.current.mousePosition;
-            isDragOk = true;
             //判断前提, 第二次坐标小于第一次坐标
             if (touchSecond.x < touchFirst.x)
             {
@@ -72,7 +71,8 @@ public class StageBtn : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDragHan
     }
 
     /// <summary>
-    /// Sends at most one page swipe per drag, then clears the flag until the next drag event.
+    /// Sends at most one page swipe per drag, then clears the flag until a drag passes the
+    /// threshold again.
     /// </summary>
     public void OnEndDrag(PointerEventData eventData)
     {

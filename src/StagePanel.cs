@@ -390,6 +390,8 @@ public class StagePanel : BasePanel
             MessageTool.ShowMessage("体力不足", ColorType.White, 0.2f, 1f);
             return;
         }
+        // One tap starts the stage; the scene load that follows destroys this panel.
+        playBtn.enabled = false;
         //显示体力扣除动效
         float t=SNHAnim();
         //动效显示完毕后扣除砖石

@@ -17,6 +17,8 @@ public class TargetPanel : BasePanel
         showPassTxt.text = stage.Dec;
 
         //添加按钮事件
+        // Init runs on every OnEnter, so the listener from an earlier opening is dropped first.
+        acceptBtn.onClick.RemoveAllListeners();
         acceptBtn.onClick.AddListener(() =>
         {
             uiMng.PopPanel();

@@ -49,9 +49,10 @@ public class TimeTool
     /// </summary>
     public static int ParseTotalSecond()
     {
-        int hours = DateTime.Now.Hour;
-        int minute = DateTime.Now.Minute;
-        int sec = DateTime.Now.Second;
+        DateTime now = DateTime.Now;
+        int hours = now.Hour;
+        int minute = now.Minute;
+        int sec = now.Second;
 
         curTimeArr[0] = hours;
         curTimeArr[1] = minute;

@@ -26,11 +26,11 @@ public class Zombie : IEnemy
         go.transform.position = this.transform.position;
         go.transform.rotation = this.transform.rotation;
         transform.SetParent(go.transform);
-        // Shifts left by half of horStep as it stands before the config read below, e.g. 1.5 with
-        // the default 3.
-        transform.localPosition -= transform.right * horStep * 0.5f;
         RoleModel roleConfig = roleData.GetRoleConfig(mEnemyType);
         horStep = roleConfig.HorStep;
+        // Shifts left by half of the configured horStep, e.g. 1.5 with 3, so the sway is centred on
+        // the spawn point.
+        transform.localPosition -= transform.right * horStep * 0.5f;
         speed = Random.Range(roleConfig.VerSpeedMin, roleConfig.VerSpeedMax);
         timer = Random.Range(roleConfig.HorTimeMin, roleConfig.HorTimeMax);
         DOAnim();
@@ -79,11 +79,12 @@ public class Zombie : IEnemy
         tweenMng.RemoveTween(tween);
 
         // This fall pivot is separate from the walking one; destroying it later also destroys the
-        // enemy, now its child.
+        // enemy, now its child. The walking pivot, left empty, goes now.
         GameObject go = new GameObject();
         go.transform.position = this.transform.position;
         go.transform.rotation = this.transform.rotation;
         transform.SetParent(go.transform);
+        Destroy(this.go);
         transform.DOLocalRotate(new Vector3(90, 0, 0), 0.5f).OnComplete(() =>
         {
             battleSystem.RoleCount--;

@@ -60,4 +60,29 @@ public class EnemyTests
         Assert.True(Pos<Zombie>().z < held[2].z);
         Assert.Empty(Engine.Exceptions);
     }
+
+    [Fact]
+    public void AVerticalMoverAboveTheGroundBobsAroundItsOwnPlace()
+    {
+        Start(NewData(), () => PrefsTool.SetPassStageCount(44));
+        NodeModel node = GameFacade.Instance.dataMng.nodeData.GetNodeConfig(51);
+        string ground = node.EnemyTran;
+        node.EnemyTran = "0,3,40|0,0,0";
+        try
+        {
+            PlayStage(5, "5-9");
+        }
+        finally
+        {
+            node.EnemyTran = ground;
+        }
+        Assert.Equal(3, Pos<MoveVer>().y);
+        float top = 0;
+        for (int frame = 0; frame < 90; frame++)
+        {
+            Engine.Frame();
+            top = Math.Max(top, Model<MoveVer>().localPosition.y);
+        }
+        Assert.InRange(top, 1.9f, 2.001f);
+    }
 }

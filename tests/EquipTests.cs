@@ -15,8 +15,14 @@ public class EquipTests
     [Fact]
     public void UpgradeChargesTheLevelPriceUntilLevelFour()
     {
-        Start(NewData(), () => PrefsTool.SetUserGold(120));
+        Start(NewData(), () =>
+        {
+            PrefsTool.SetUserGold(120);
+            PrefsTool.SetPartLevel(PartType.Clip, 1002, 3);
+        });
         EquipPanel equip = OpenEquip();
+        Assert.Equal("Clip1", equip.equipsTran.Find("BackImg1001/GunPos").GetChild(0).Find("ClipPos").GetChild(0).name);
+        Assert.Equal("Clip3", equip.equipsTran.Find("BackImg1002/GunPos").GetChild(0).Find("ClipPos").GetChild(0).name);
         Assert.Equal("沙漠之鹰", equip.gunNameTxt.text);
         Assert.Equal("价格0", equip.priceTxt.text);
         Assert.Equal("120", equip.goldTxt.text);

@@ -25,6 +25,7 @@ public class GuideTests
         Click(Guide.nextBtn);
         Assert.Empty(main.equipBtn.transform.parent.GetComponents<UIDepth>());
         for (int step = 9; step <= 15; step++) Click(Guide.nextBtn);
+        Engine.Run(1.5f);
         Assert.Equal("现在点击第一大关，开始你的第一次任务吧！", Line(DirType.Middle));
         Click(Guide.nextBtn);
         Assert.Null(Guide);
@@ -43,14 +44,25 @@ public class GuideTests
     {
         Start(NewData(), guides: true);
         for (int step = 2; step <= 15; step++) Click(Guide.nextBtn);
-        Click(Panel<MainPanel>(PanelType.MainPanel).stageBtns[0]);
+        MainPanel main = Panel<MainPanel>(PanelType.MainPanel);
+        Assert.False(main.RightBtn.enabled || Guide.nextBtn.gameObject.activeSelf);
+        Engine.Run(1.5f);
+        Assert.Equal("现在点击第一大关，开始你的第一次任务吧！", Line(DirType.Middle));
+        Assert.True(main.RightBtn.enabled && main.stageBtns[1].enabled);
+        Click(main.stageBtns[0]);
         Assert.NotNull(Panel<StagePanel>(PanelType.StagePanel));
         Assert.Null(Guide);
 
         Engine.Run(0.5f);
         Assert.Equal("这里是学校，第1大关的第一关。", Line(DirType.Left));
-        for (int step = 2; step <= 4; step++) Click(Guide.nextBtn);
+        Click(Guide.nextBtn);
+        Click(Guide.nextBtn);
+        Engine.Frame();
+        Transform play = Panel<StagePanel>(PanelType.StagePanel).playBtn.transform;
+        Assert.Equal(50, play.parent.GetComponents<Canvas>().Single().sortingOrder);
+        Click(Guide.nextBtn);
         Assert.Null(Guide);
+        Assert.Empty(play.parent.GetComponents<Canvas>());
         Click(Panel<StagePanel>(PanelType.StagePanel).playBtn);
         Engine.Run(5);
         Assert.Equal("按住开火按钮开始瞄准，松开即可射击。", Line(DirType.Middle));

@@ -26,6 +26,7 @@ public class StageChoiceTests
         Assert.False(StageTran(stage, 2, 3).GetComponent<Button>().enabled);
 
         Click(stage.playBtn);
+        Assert.False(stage.playBtn.isActiveAndEnabled, "a second tap would start the stage again");
         Assert.Equal("18/20", stage.snhTxt.text);
         Assert.Equal(20, PrefsTool.GetUserSNH());
         Engine.Run(0.7f);
@@ -74,6 +75,16 @@ public class StageChoiceTests
         main.OnEndDrag(new PointerEventData());
         Engine.Run(1);
         Assert.Equal(566, main.contentTran.localPosition.x, 1);
+        StageBtn stageBtn = main.stageBtns[1].GetComponent<StageBtn>();
+        Engine.Frame();
+        foreach (float x in new[] { 860f, 955f })
+        {
+            Engine.PostEvent(new UnityEngine.Event { type = UnityEngine.EventType.MouseDown, mousePosition = new Vector2(960, 500) });
+            Engine.PostEvent(new UnityEngine.Event { type = UnityEngine.EventType.MouseDrag, mousePosition = new Vector2(x, 500) });
+            stageBtn.OnEndDrag(new PointerEventData());
+            Engine.Run(1);
+            Assert.Equal(0, main.contentTran.localPosition.x, 1);
+        }
 
         Click(main.stageBtns[1]);
         Engine.Run(0.5f);

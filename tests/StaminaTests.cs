@@ -65,10 +65,10 @@ public class StaminaTests
         if (away.Date != System.DateTime.Now.Date) return;
         Start(data, () =>
         {
-            PrefsTool.SetUserSNH(10);
+            PrefsTool.SetUserSNH(4);
             PrefsTool.SetUseTimeArr(away.Hour + "-" + away.Minute + "-" + away.Second);
         });
         Engine.Run(1.5f);
-        Assert.Equal(15, PrefsTool.GetUserSNH());
+        Assert.Equal(14, PrefsTool.GetUserSNH());
     }
 }
