@@ -315,9 +315,6 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 		curGunID = ClassInstanceBase<MediaTool>.Instance.GunID;
 		//获取枪的配件 等级
 		int bulletLvl = partData.GetPartLevel(PartType.Bullet, curGunID);
-		int clipLvl = partData.GetPartLevel(PartType.Clip, curGunID);
-		int stockLvl = partData.GetPartLevel(PartType.Stock, curGunID);
-		int sightLvl = partData.GetPartLevel(PartType.Sight, curGunID);
 		//获取枪的总数据
 		var gunPos = gunData.GetGunConfig();
 		var curGunModel = gunData.GetGunConfig(curGunID);

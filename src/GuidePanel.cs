@@ -195,12 +195,13 @@ public class GuidePanel : BasePanel
         Transform dirTran = transform.Find("Root/" + guideModel.DirType + "Back");
         dirTran.Find("RoleIcon").GetComponent<Image>().sprite = Resources.Load<Sprite>("Icon/RoleIcon/" + guideModel.Icon);
         dirTran.Find("RoleIcon").localPosition = VectorTool.ParseVector(guideModel.IconPos);
-        dirTran.Find("SpeakTxt").GetComponent<Text>().text = guideModel.SpeakDec;
+        Text speakTxt = dirTran.Find("SpeakTxt").GetComponent<Text>();
+        speakTxt.text = guideModel.SpeakDec;
         // Step 15 types its line with ShowSpeak, which turns the guide's buttons back on; the other
         // steps show it whole, since the battle guide comes while the game is paused.
         if (isGuide15)
         {
-            ShowSpeak(dirTran.Find("SpeakTxt").GetComponent<Text>(), guideModel.SpeakDec);
+            ShowSpeak(speakTxt, guideModel.SpeakDec);
         }
 
 
