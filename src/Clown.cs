@@ -23,8 +23,7 @@ public class Clown : IEnemy
 
         RoleModel roleModel = roleData.GetRoleConfig(mEnemyType);
         this.horStep = roleModel.HorStep;
-        // The upper bound comes from VerSpeedMax, not HorTimeMax.
-        timer = Random.Range(roleModel.HorTimeMin, roleModel.VerSpeedMax);
+        timer = Random.Range(roleModel.HorTimeMin, roleModel.HorTimeMax);
 
 
         DOAnim();

@@ -22,7 +22,7 @@ public class Rotate : IEnemy
         model = transform.Find("Model");
         RoleModel roleConfig = roleData.GetRoleConfig(mEnemyType);
         horStep = roleConfig.HorStep;
-        timer = Random.Range(roleConfig.HorTimeMin, roleConfig.VerSpeedMax);
+        timer = Random.Range(roleConfig.HorTimeMin, roleConfig.HorTimeMax);
         DOAnim();
     }
 

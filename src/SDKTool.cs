@@ -160,8 +160,8 @@ public class DoAction
     /// </summary>
     private void SDKRequset(int fucId, string code="true")
     {
-        AndroidJavaClass jO = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject jo = jO.GetStatic<AndroidJavaObject>("currentActivity");
+        using AndroidJavaClass jO = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        using AndroidJavaObject jo = jO.GetStatic<AndroidJavaObject>("currentActivity");
         JsonModel jsonModel = new JsonModel();
         jsonModel.TypeID = 1;
         JsonData jsonData = new JsonData();

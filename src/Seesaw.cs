@@ -19,7 +19,7 @@ public class Seesaw : IEnemy
         model = transform.Find("Model");
         RoleModel roleConfig = roleData.GetRoleConfig(mEnemyType);
         horStep = roleConfig.HorStep;
-        timer = Random.Range(roleConfig.HorTimeMin, roleConfig.VerSpeedMax);
+        timer = Random.Range(roleConfig.HorTimeMin, roleConfig.HorTimeMax);
         DOAnim();
     }
 

@@ -132,7 +132,7 @@ namespace UnityEngine
         public Vector2 mousePosition;
     }
 
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         /// <summary>Every request the game sent to the phone, in order.</summary>
         public static List<string> Requests { get; } = new List<string>();
@@ -145,6 +145,8 @@ namespace UnityEngine
             Requests.Add(request);
             Debug.Write("phone", methodName + " " + request);
         }
+        /// <summary>The stand-in holds no phone-side reference, so there is nothing to release.</summary>
+        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject
