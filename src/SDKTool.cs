@@ -46,8 +46,8 @@ public class DoResponse
     public void SDKResponse(JsonModel jsonModel)
     {
         FucIDType fucIDType = (FucIDType)jsonModel.Data.FucID;
-        // Runs for every reply, so Code must be "true" or "false", in any case, even for a branch
-        // that ignores it. Otherwise bool.Parse throws.
+        // Runs for every reply, so Code must be "true" or "false", in any case, even when the
+        // branch ignores it. Otherwise bool.Parse throws.
         bool resBool = bool.Parse(jsonModel.Data.Code);
         switch (fucIDType)
         {
