@@ -46,7 +46,7 @@ public class AddPanel : BasePanel
     /// </summary>
     private void Refresh()
     {
-        bool isClick = ClassInstanceBase<MediaTool>.Instance.isSNHClick;
+        bool isClick = MediaTool.Instance.isSNHClick;
         if (isClick)
         {
             awardType = AwardType.SNH;
@@ -90,7 +90,7 @@ public class AddPanel : BasePanel
     /// </summary>
     private void WatchBtnClick()
     {
-        UnityInstanceBase<SDKTool>.Instance.doAction.SDKAction(SDKActionType.Advert, awardType,
+        SDKTool.Instance.doAction.SDKAction(SDKActionType.Advert, awardType,
             "true", PanelType.None);
         uiMng.PopPanel();
     }

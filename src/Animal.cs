@@ -105,7 +105,7 @@ public class Animal : IEnemy
             // The remaining count drops only after the fall finishes, and removal follows 1 s
             // later.
             battleSystem.RoleCount--;
-            UnityInstanceBase<TimerTool>.Instance.Invoke(1f, () =>
+            TimerTool.Instance.Invoke(1f, () =>
            {
                Destroy(pd.gameObject);
 

@@ -33,7 +33,7 @@ public class Bullet : MonoBehaviour
     protected BattleSystem battleSystem { get { return GameFacade.Instance.sysMng.battleSystem; } }
     protected UserData userData { get { return GameFacade.Instance.dataMng.userData; } }
     protected BattlePanel battlePanel { get{
-        return UnityInstanceBase<GameFacade>.Instance.uiMng.GetPanel<BattlePanel>(PanelType.BattlePanel);
+        return GameFacade.Instance.uiMng.GetPanel<BattlePanel>(PanelType.BattlePanel);
         } }
 
     /// <summary>

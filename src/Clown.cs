@@ -65,7 +65,7 @@ public class Clown : IEnemy
         transform.DORotate(new Vector3(90, 0, 0), 0.5f).OnComplete(() =>
         {
             battleSystem.RoleCount--;
-            UnityInstanceBase<TimerTool>.Instance.Invoke(1f, () =>
+            TimerTool.Instance.Invoke(1f, () =>
             {
                 Destroy(gameObject);
             });

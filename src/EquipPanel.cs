@@ -148,7 +148,7 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 	private bool isDragOk = false;
 	private HorType horType;
 
-    private EquipSystem equipSystem { get { return UnityInstanceBase<GameFacade>.Instance.sysMng.equipSystem; } }
+    private EquipSystem equipSystem { get { return GameFacade.Instance.sysMng.equipSystem; } }
 	protected override void Awake()
 	{
 		base.Awake();
@@ -162,7 +162,7 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 	{
 		// When the SDK mask is on, the energy and gold shortcut buttons stop responding, and the
 		// gold button's image and add icon are hidden.
-		if (ClassInstanceBase<MediaTool>.Instance.IsSDKMask) {
+		if (MediaTool.Instance.IsSDKMask) {
 			snhBtn.enabled = false;
 			goldBtn.enabled = false;
 
@@ -299,7 +299,7 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 
 
 		//取得当前需要购买展示的枪  ID
-		ClassInstanceBase<MediaTool>.Instance.GunID = ParseGunID();//默认情况下，传入1001
+		MediaTool.Instance.GunID = ParseGunID();//默认情况下，传入1001
 		//初始化枪
 		RefreshGun(isGunRefresh);
 		//刷新配件 
@@ -312,7 +312,7 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 	//--------------------------------------------------------------
 	public void RefreshGun(bool isGunRefresh = false)
 	{
-		curGunID = ClassInstanceBase<MediaTool>.Instance.GunID;
+		curGunID = MediaTool.Instance.GunID;
 		//获取枪的配件 等级
 		int bulletLvl = partData.GetPartLevel(PartType.Bullet, curGunID);
 		//获取枪的总数据
@@ -481,7 +481,7 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 	private int GetTotalCurQuality()
 	{
 		int totalQua = 0;
-		int curGunId = ClassInstanceBase<MediaTool>.Instance.GunID;
+		int curGunId = MediaTool.Instance.GunID;
 		// This relies on PartType values 0..3 being exactly the four parts. The result is the sum
 		// of the four part levels, for example 2+1+3+1 = 7.
 		for (int i = 0; i < 4; i++)
@@ -495,7 +495,7 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 
 	private int GetOneCurQuality(PartType partType)
 	{
-		var curGunId = ClassInstanceBase<MediaTool>.Instance.GunID;
+		var curGunId = MediaTool.Instance.GunID;
 		var partLvl = partData.GetPartLevel(partType, curGunId);
 		return partLvl;
 	}
@@ -507,8 +507,8 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 	private void RefreshPart()
 	{
 		//获得配件
-		PartType partType = ClassInstanceBase<MediaTool>.Instance.PartType;
-		int gunID = ClassInstanceBase<MediaTool>.Instance.GunID;
+		PartType partType = MediaTool.Instance.PartType;
+		int gunID = MediaTool.Instance.GunID;
 		GunModel gunModel = gunData.GetGunConfig(gunID);
 		PartModel partModel = partData.GetPartConfig(partType, gunID);
 		int curPartLvl = partData.GetPartLevel(partType, gunID);
@@ -786,7 +786,7 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 		ChangeIcon(PartType.Bullet);
 		curText = GetFourText(PartType.Bullet);
 		ShowBulletIcon(true);
-		ClassInstanceBase<MediaTool>.Instance.PartType = PartType.Bullet;
+		MediaTool.Instance.PartType = PartType.Bullet;
 		RefreshPart();
 	}
 	/// <summary>
@@ -797,7 +797,7 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 		ChangeIcon(PartType.Clip);
 		curText = GetFourText(PartType.Clip);
 		ShowBulletIcon(false);
-		ClassInstanceBase<MediaTool>.Instance.PartType = PartType.Clip;
+		MediaTool.Instance.PartType = PartType.Clip;
 		//这里需要旋转的值
 		equipsTran.Find("BackImg" + ParseGunID()).transform.DOLocalRotate(clipRote, 0.5f);
 		RefreshPart();
@@ -810,7 +810,7 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 		ChangeIcon(PartType.Stock);
 		curText = GetFourText(PartType.Stock);
 		ShowBulletIcon(false);
-		ClassInstanceBase<MediaTool>.Instance.PartType = PartType.Stock;
+		MediaTool.Instance.PartType = PartType.Stock;
 		equipsTran.Find("BackImg" + ParseGunID()).transform.DOLocalRotate(stockRote, 0.5f);
 		RefreshPart();
 	}
@@ -822,7 +822,7 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 		ChangeIcon(PartType.Sight);
 		curText = GetFourText(PartType.Sight);
 		ShowBulletIcon(false);
-		ClassInstanceBase<MediaTool>.Instance.PartType = PartType.Sight;
+		MediaTool.Instance.PartType = PartType.Sight;
 		equipsTran.Find("BackImg" + ParseGunID()).transform.DOLocalRotate(sightRote, 0.5f);
 		RefreshPart();
 	}
@@ -852,10 +852,10 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 	/// </summary>
 	private void UpLevelClick()
 	{
-		var gameID = ClassInstanceBase<MediaTool>.Instance.GunID;
+		var gameID = MediaTool.Instance.GunID;
 		// The part type selected by the part buttons decides which part of the current gun is
 		// upgraded.
-		equipSystem.UpLevelClick(ClassInstanceBase<MediaTool>.Instance.PartType, gameID);
+		equipSystem.UpLevelClick(MediaTool.Instance.PartType, gameID);
 
 	}
 	/// <summary>
@@ -875,7 +875,7 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 			{
 				// Only owned guns reach SelectClick on the equip system. Unowned, unlocked guns
 				// open the buy panel instead.
-				equipSystem.SelectClick(ClassInstanceBase<MediaTool>.Instance.GunID, isOwer);
+				equipSystem.SelectClick(MediaTool.Instance.GunID, isOwer);
 			}
 			else
 			{
@@ -893,7 +893,7 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 		// still refuses locked guns.
 		if (selectBtnLockNum == 0)
 		{
-			equipSystem.SelectClick(ClassInstanceBase<MediaTool>.Instance.GunID, isOwer);
+			equipSystem.SelectClick(MediaTool.Instance.GunID, isOwer);
 		}
 	}
 		
@@ -907,13 +907,13 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 	{
 		// AddPanel reads this flag to decide whether it opens for energy (true) or gold (false).
 		// The flag must be set before PushPanel.
-		ClassInstanceBase<MediaTool>.Instance.isSNHClick = true;
+		MediaTool.Instance.isSNHClick = true;
 		uiMng.PushPanel (PanelType.AddPanel);
 	}
 	//添加 金币 == 》Gold
 	private void GoldBtnClick()
 	{
-		ClassInstanceBase<MediaTool>.Instance.isSNHClick = false;
+		MediaTool.Instance.isSNHClick = false;
         uiMng.PushPanel (PanelType.AddPanel);
 	}
 	/// <summary>
@@ -953,7 +953,7 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 			gunID = 3003;
 			break;
 		}
-		ClassInstanceBase<MediaTool>.Instance.GunID = gunID;
+		MediaTool.Instance.GunID = gunID;
 		return gunID;
 	}
 

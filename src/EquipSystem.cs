@@ -57,7 +57,7 @@ public class EquipSystem : ISystem
         if (gold >= price)
         {
             MessageTool.ShowMessage("购买成功,获得新武器", ColorType.White);
-            UnityInstanceBase<GameFacade>.Instance.audioMng.PlayEffect(MusicType.Award);
+            GameFacade.Instance.audioMng.PlayEffect(MusicType.Award);
             // Cannot go negative, because this branch runs only when gold >= price.
             int sunGold = gold - price;
             userData.SetUserGold(sunGold);
@@ -72,13 +72,13 @@ public class EquipSystem : ISystem
         {
             MessageTool.ShowMessage("金币不够", ColorType.White);
             // AddPanel reads this flag; false makes it offer the gold reward rather than stamina.
-            ClassInstanceBase<MediaTool>.Instance.isSNHClick = false;
+            MediaTool.Instance.isSNHClick = false;
             // The gold ad offer opens 2 seconds after the message, not at once.
-            UnityInstanceBase<TimerTool>.Instance.Invoke(2f, () =>
+            TimerTool.Instance.Invoke(2f, () =>
             {
-                UnityInstanceBase<SDKTool>.Instance.doAction.SDKAction(SDKActionType.Advert, AwardType.Gold, "true", PanelType.None);
+                SDKTool.Instance.doAction.SDKAction(SDKActionType.Advert, AwardType.Gold, "true", PanelType.None);
             });
-            UnityInstanceBase<GameFacade>.Instance.audioMng.PlayEffect(MusicType.UpGradeNO);
+            GameFacade.Instance.audioMng.PlayEffect(MusicType.UpGradeNO);
         }
     }
 
@@ -90,7 +90,7 @@ public class EquipSystem : ISystem
         // Level 4 is the cap, checked before any price so a maxed part is never charged.
         if (curLevelValue == 4)
         {
-            UnityInstanceBase<GameFacade>.Instance.audioMng.PlayEffect(MusicType.UpGradeNO);
+            GameFacade.Instance.audioMng.PlayEffect(MusicType.UpGradeNO);
             MessageTool.ShowMessage("已经满级", ColorType.White);
             return;
         }
@@ -103,7 +103,7 @@ public class EquipSystem : ISystem
             userData.SetUserGold(sunGold);
             partData.SetPartLevel(partType, gunId, curLevelValue + 1);
             MessageTool.ShowMessage("升级成功", ColorType.White);
-            UnityInstanceBase<GameFacade>.Instance.audioMng.PlayEffect(MusicType.UpGradeOK);
+            GameFacade.Instance.audioMng.PlayEffect(MusicType.UpGradeOK);
             EquipPanel equipPanel = uiMng.GetPanel<EquipPanel>(PanelType.EquipPanel);
             if (equipPanel != null)
             {
@@ -112,12 +112,12 @@ public class EquipSystem : ISystem
         }
         else
         {
-            UnityInstanceBase<GameFacade>.Instance.audioMng.PlayEffect(MusicType.UpGradeNO);
-            ClassInstanceBase<MediaTool>.Instance.isSNHClick = false;
+            GameFacade.Instance.audioMng.PlayEffect(MusicType.UpGradeNO);
+            MediaTool.Instance.isSNHClick = false;
             MessageTool.ShowMessage("金币不够", ColorType.White);
-            UnityInstanceBase<TimerTool>.Instance.Invoke(2f, () =>
+            TimerTool.Instance.Invoke(2f, () =>
             {
-                UnityInstanceBase<SDKTool>.Instance.doAction.SDKAction(SDKActionType.Advert, AwardType.Gold, "true", PanelType.None);
+                SDKTool.Instance.doAction.SDKAction(SDKActionType.Advert, AwardType.Gold, "true", PanelType.None);
             });
         }
     }

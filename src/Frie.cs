@@ -110,7 +110,7 @@ public class Frie : FSMState
 
             audioMng.PlayEffect(MusicType.ACR_fire);
 
-            UnityInstanceBase<MoiveCamera>.Instance.FollowBulletMoive();
+            MoiveCamera.Instance.FollowBulletMoive();
         }
         else
         {

@@ -42,7 +42,7 @@ public class IEnemy : IRole
         this.CloneHorStep = detailModel.CloneHorStep;
         this.CloneVerStep = detailModel.CloneVerStep;
 
-        StageModel stageModel = stageData.GetStageConfig(ClassInstanceBase<MediaTool>.Instance.StageID);
+        StageModel stageModel = stageData.GetStageConfig(MediaTool.Instance.StageID);
 
         NodeModel mapTimeModel = null;
 
@@ -54,7 +54,7 @@ public class IEnemy : IRole
         {
             // MapAndNodeID must look like "a-b" with a numeric second part. Otherwise the index or
             // parse throws.
-            var temp = ClassInstanceBase<MediaTool>.Instance.MapAndNodeID.Split('-');
+            var temp = MediaTool.Instance.MapAndNodeID.Split('-');
             mapTimeModel = nodeData.GetNodeConfig(int.Parse(temp[1]));
         }
 

@@ -23,7 +23,7 @@ public class LockObj : MonoBehaviour
             }
         });
 
-        UnityInstanceBase<TimerTool>.Instance.Invoke(2f, () =>
+        TimerTool.Instance.Invoke(2f, () =>
         {
             this.transform.parent.parent.gameObject.SetActive(false);
         });

@@ -179,7 +179,7 @@ public class MainPanel : BasePanel, IBeginDragHandler, IDragHandler, IEndDragHan
                                 uiMng.PopPanel();
                             }
                         }
-                        ClassInstanceBase<MediaTool>.Instance.ID = temp;
+                        MediaTool.Instance.ID = temp;
                         uiMng.PushPanel(PanelType.StagePanel);
                     }
                     else
@@ -287,7 +287,7 @@ public class MainPanel : BasePanel, IBeginDragHandler, IDragHandler, IEndDragHan
         {
             Application.targetFrameRate = 100;
             #region 显示交叉广告
-            if (!ClassInstanceBase<MediaTool>.Instance.IsSDKMask)
+            if (!MediaTool.Instance.IsSDKMask)
             {
                 SDKTool.Instance.doAction.SDKAction(SDKActionType.Advert,AwardType.None,"true",PanelType.None,0,0);
             }
@@ -313,7 +313,7 @@ public class MainPanel : BasePanel, IBeginDragHandler, IDragHandler, IEndDragHan
 
     private void SDKMask()
     {
-        if (ClassInstanceBase<MediaTool>.Instance.IsSDKMask)
+        if (MediaTool.Instance.IsSDKMask)
         {
             snhBtn.enabled = false;
             goldBtn.enabled = false;
@@ -459,13 +459,13 @@ public class MainPanel : BasePanel, IBeginDragHandler, IDragHandler, IEndDragHan
 
     private void SnhBtnClick()
     {
-        ClassInstanceBase<MediaTool>.Instance.isSNHClick = true;
+        MediaTool.Instance.isSNHClick = true;
         uiMng.PushPanel(PanelType.AddPanel);
     }
 
     private void GoldBtnClick()
     {
-        ClassInstanceBase<MediaTool>.Instance.isSNHClick = false;
+        MediaTool.Instance.isSNHClick = false;
         uiMng.PushPanel(PanelType.AddPanel);
     }
 
@@ -490,14 +490,14 @@ public class MainPanel : BasePanel, IBeginDragHandler, IDragHandler, IEndDragHan
 
         }
 
-        if (ClassInstanceBase<MediaTool>.Instance.MainHandIndex > 0)
+        if (MediaTool.Instance.MainHandIndex > 0)
         {
             handObj.SetActive(boo);
         }
 
         if (boo)
         {
-            ClassInstanceBase<MediaTool>.Instance.MainHandIndex--;
+            MediaTool.Instance.MainHandIndex--;
         }
     }
 
@@ -581,9 +581,9 @@ public class MainPanel : BasePanel, IBeginDragHandler, IDragHandler, IEndDragHan
     /// </summary>
     private void DGBtnScale()
     {
-        UnityInstanceBase<PageNow>.Instance.transform.parent = pageBtns[pageIndex - 1].transform;
-        UnityInstanceBase<PageNow>.Instance.transform.localPosition = Vector3.zero;
-        UnityInstanceBase<PageNow>.Instance.transform.localScale = Vector3.one;
+        PageNow.Instance.transform.parent = pageBtns[pageIndex - 1].transform;
+        PageNow.Instance.transform.localPosition = Vector3.zero;
+        PageNow.Instance.transform.localScale = Vector3.one;
         foreach (var p in tweens)
         {
             p.Kill();

@@ -81,7 +81,7 @@ public class Player : IRole
         Image friepos
             = GameObject.Find("Canvas/BattlePanel(Clone)/ScopeImg").GetComponent<Image>(); ;//查找准心图片
         Transform firePos 
-            = UnityInstanceBase<Hand>.Instance.FriePos;
+            = Hand.Instance.FriePos;
         float speed = gunData.GetGunAttrValue(gunID, AttrType.Speed);
         float stability = gunData.GetGunAttrValue(gunID, AttrType.Stability);
         float sight = gunData.GetGunAttrValue(gunID, AttrType.Sight);
@@ -120,7 +120,7 @@ public class Player : IRole
         touchPad.axisX.inertia = 150 * sX;
         touchPad.axisY.inertia = 150 * sX;
         GunFactoryTool.CreateGun(gunID
-                                , UnityInstanceBase<Hand>.Instance.GunPos
+                                , Hand.Instance.GunPos
                                 , clipLevel
                                 , stockLevel
                                 , sightLevel);

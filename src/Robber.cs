@@ -68,7 +68,7 @@ public class Robber : IEnemy
             // RoleCount drops only once the fall has finished; Player.Update ends the battle when
             // it reaches zero.
             battleSystem.RoleCount--;
-            UnityInstanceBase<TimerTool>.Instance.Invoke(1, () =>
+            TimerTool.Instance.Invoke(1, () =>
             {
                 Destroy(go);
             }, false);

@@ -61,7 +61,7 @@ public class DoResponse
                 if (!resBool) break;
                 // The reward type comes from the last SDKAction call, so a new request made before
                 // this reply arrives changes what gets paid.
-                switch (UnityInstanceBase<SDKTool>.Instance.doAction.awardType)
+                switch (SDKTool.Instance.doAction.awardType)
                 {
                     case AwardType.Gold:
                         // The counter drops only after a payout; at 0 the limit message shows and
@@ -71,8 +71,8 @@ public class DoResponse
                         MessageTool.ShowMessage("当日金币收益已经达到上限", ColorType.Red, 1, 1);
                         return;
                     }
-                        UnityInstanceBase<GameFacade>.Instance.dataMng.userData.AddUserGold(goldCount);
-                        UnityInstanceBase<GameFacade>.Instance.audioMng.PlayEffect(MusicType.Award);
+                        GameFacade.Instance.dataMng.userData.AddUserGold(goldCount);
+                        GameFacade.Instance.audioMng.PlayEffect(MusicType.Award);
                         MessageTool.ShowMessage("获得金币:" + goldCount, ColorType.Yellow, 2f, 1f);
                         goldIndex--;
                         break;
@@ -82,8 +82,8 @@ public class DoResponse
                         MessageTool.ShowMessage("当日体力收益已经达到上限", ColorType.Red, 1, 1);
                         return;
                     }
-                        UnityInstanceBase<GameFacade>.Instance.sysMng.sNHSystem.AddSNHCount(snhCount);
-                        UnityInstanceBase<GameFacade>.Instance.audioMng.PlayEffect(MusicType.Award);
+                        GameFacade.Instance.sysMng.sNHSystem.AddSNHCount(snhCount);
+                        GameFacade.Instance.audioMng.PlayEffect(MusicType.Award);
                         MessageTool.ShowMessage("获得体力:" + snhCount, ColorType.Green, 2f, 1f);
                         snhIndex--;
                         break;

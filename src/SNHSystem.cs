@@ -52,7 +52,7 @@ public class SNHSystem : ISystem
             {
                 hUnitSecond = unitSecond;
             }
-            UnityInstanceBase<TimerTool>.Instance.Invoke(1f, UpdateSNHTime, true);
+            TimerTool.Instance.Invoke(1f, UpdateSNHTime, true);
         }
     }
 
@@ -113,7 +113,7 @@ public class SNHSystem : ISystem
             if (count >= snhMax)
             {
                 isUpdateing = false;
-                UnityInstanceBase<TimerTool>.Instance.Remove(UpdateSNHTime);
+                TimerTool.Instance.Remove(UpdateSNHTime);
             }
             else
             {

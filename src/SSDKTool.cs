@@ -16,9 +16,9 @@ public class SSDKTool : UnityInstanceBase<SSDKTool>
     {
     }
 
-    UIManager uiMng { get { return UnityInstanceBase<GameFacade>.Instance.uiMng; } }
+    UIManager uiMng { get { return GameFacade.Instance.uiMng; } }
 
-    BattleSystem battleSystem { get { return UnityInstanceBase<GameFacade>.Instance.sysMng.battleSystem; } }
+    BattleSystem battleSystem { get { return GameFacade.Instance.sysMng.battleSystem; } }
     public void ShowSelf()
     {
         Debuger.LogError("SDKTool - 我出现了！");

@@ -24,7 +24,7 @@ public class StageBtn : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDragHan
     {
         get
         {
-            return UnityInstanceBase<GameFacade>.Instance.uiMng.GetPanel<MainPanel>(PanelType.MainPanel);
+            return GameFacade.Instance.uiMng.GetPanel<MainPanel>(PanelType.MainPanel);
         }
     }
 

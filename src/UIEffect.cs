@@ -6,7 +6,7 @@ public class UIEffect : UnityInstanceBase<UIEffect>
   {
     get
     {
-      return UnityInstanceBase<GameFacade>.Instance.uiMng.GetPanel<StagePanel>(PanelType.StagePanel);
+      return GameFacade.Instance.uiMng.GetPanel<StagePanel>(PanelType.StagePanel);
     }
   }
 
@@ -19,7 +19,7 @@ public class UIEffect : UnityInstanceBase<UIEffect>
   {
     // The parent check runs once, 0.2 seconds after Start. A later change of parent does not
     // trigger it again.
-    UnityInstanceBase<TimerTool>.Instance.Invoke(0.2f, (System.Action) (() =>
+    TimerTool.Instance.Invoke(0.2f, (System.Action) (() =>
     {
       this.SetParent();
     }), false);

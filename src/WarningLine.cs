@@ -8,7 +8,7 @@ public class WarningLine : MonoBehaviour
     {
         get
         {
-            return UnityInstanceBase<GameFacade>.Instance.sysMng.battleSystem;
+            return GameFacade.Instance.sysMng.battleSystem;
         }
     }
 

@@ -88,7 +88,7 @@ public class Zombie : IEnemy
         transform.DOLocalRotate(new Vector3(90, 0, 0), 0.5f).OnComplete(() =>
         {
             battleSystem.RoleCount--;
-            UnityInstanceBase<TimerTool>.Instance.Invoke(1, () =>
+            TimerTool.Instance.Invoke(1, () =>
             {
                 Destroy(go.gameObject);
             }, false);
