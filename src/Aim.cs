@@ -12,9 +12,9 @@ public class Aim : FSMState
 
     private float aimTime = 1;              //瞄准所需时间
     private float hAnimTime;                //记录动画时间
-    private bool isCanFrie;                 //是否可以射击
-    private Image frieImg;                  //瞄准星
-    private Transform friePos;              //射击点  
+    private bool isCanFire;                 //是否可以射击
+    private Image fireImg;                  //瞄准星
+    private Transform firePos;              //射击点  
     private float canvasScale;              //UIcanvases
 
     float hAimTime;                         //记录瞄准时间
@@ -30,15 +30,15 @@ public class Aim : FSMState
 
     public override void DoBeforeEntering()
     {
-        isCanFrie = false;
+        isCanFire = false;
         hAimTime = 0;
         hAnimTime = 0;
         mPlayer.PlayAnim(AnimType.Aim, false, 2f);
-        animTime = mPlayer.GetAnimLenth(AnimType.Aim);
+        animTime = mPlayer.GetAnimLength(AnimType.Aim);
         // The zoom starts after 1 unit of scaled time, whatever the length of the Aim clip.
         animTime = 1;
-        frieImg = mPlayer.curAttr.frieImg;
-        friePos = mPlayer.curAttr.firePos;
+        fireImg = mPlayer.curAttr.fireImg;
+        firePos = mPlayer.curAttr.firePos;
         canvasScale = GameObject.Find("Canvas").GetComponent<Canvas>().transform.localScale.x;
     }
 
@@ -60,7 +60,7 @@ public class Aim : FSMState
         // Time.deltaTime already includes Time.timeScale, so with a real scale both factors apply.
         hAnimTime += Time.deltaTime * tweenMng.TimeScale;
 
-        if (hAnimTime >= animTime && !isCanFrie)
+        if (hAnimTime >= animTime && !isCanFire)
         {
             Camera camera= mPlayer.playerMainCamera;
             // Layer 9 is removed from the model camera while scoped; Idle and Reload turn it back
@@ -68,7 +68,7 @@ public class Aim : FSMState
             mPlayer.playerModelCamera.cullingMask &= ~(1 << 9);
 
             //倍镜瞄准
-            isCanFrie = true;
+            isCanFire = true;
             // FOV = 36 × (1 − sight / (sight + 50)). A float sight of 50 gives 18 and 0 gives 36.
             // DoAfterLeaving sets it back to 60.
             float f = (1 - mPlayer.curAttr.sight / (mPlayer.curAttr.sight + 50));
@@ -82,7 +82,7 @@ public class Aim : FSMState
             }
             battlePanel.SetScopeImg(true);
         }
-        if (isCanFrie)
+        if (isCanFire)
         {
             // The countdown drives the fill from 1 down to 0 over aimTime, and when it runs out
             // the shot fires on its own.
@@ -102,11 +102,11 @@ public class Aim : FSMState
         }
 
         // Releasing before the scope is up goes back to Idle; releasing after it is up fires.
-        if (!mPlayer.IsPressDown && !isCanFrie)
+        if (!mPlayer.IsPressDown && !isCanFire)
         {
             fsm.PerformTransition(Transition.Idle);
         }
-        if (!mPlayer.IsPressDown && isCanFrie)
+        if (!mPlayer.IsPressDown && isCanFire)
         {
             fsm.PerformTransition(Transition.Frie);
         }

@@ -12,7 +12,7 @@ public class Attr
     public int clip;//弹夹
     public Bullet curBullet;
     public GameObject BulletObj;
-    public Image frieImg;
+    public Image fireImg;
     public Transform firePos;
     public int curScore;
     public float configScore;

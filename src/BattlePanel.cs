@@ -46,10 +46,10 @@ public class BattlePanel : BasePanel
     IEnumerator CheckGuide()//检测引导
     {
         yield return new WaitForSeconds(0.1f);
-        string isFrist = guideData.GetPanelFrist(PanelType.BattlePanel, "0_0");
-        if (isFrist == "OK")
+        string isFirst = guideData.GetPanelFirst(PanelType.BattlePanel, "0_0");
+        if (isFirst == "OK")
         {
-            guideData.SetPanelFrist(PanelType.BattlePanel, "0_0");
+            guideData.SetPanelFirst(PanelType.BattlePanel, "0_0");
 
             uiMng.PushPanel(PanelType.GuidePanel);
             uiMng.GetPanel<GuidePanel>(PanelType.GuidePanel).SetGuidePageMsg(GuideType.Battle);

@@ -75,7 +75,7 @@ public class BattleSystem:ISystem
     /// <summary>
     /// Looks up the score for a ring count; 10 is the top ring.
     /// </summary>
-    public int ParseLpScore(int loopCount)
+    public int ParseLoopScore(int loopCount)
     {
         return targetData.GetTargetConfig(loopCount).Score;
     }
@@ -117,7 +117,7 @@ public class BattleSystem:ISystem
             //进行其他奖励计算
             AwardEveryState();
             //界面转换
-            ShowCasetPanel(true);
+            ShowCastPanel(true);
         });
         // Set right away rather than in the delayed callback, so further calls during the delay
         // return early.
@@ -212,7 +212,7 @@ public class BattleSystem:ISystem
     /// <summary>
     /// On a fail both totals are 0, since only the win path adds to them.
     /// </summary>
-    private void ShowCasetPanel(bool IsWin)
+    private void ShowCastPanel(bool IsWin)
     {
         CastPanel panel = uiMng.PushPanel(PanelType.CastPanel) as CastPanel;
         if (IsWin)
@@ -224,8 +224,8 @@ public class BattleSystem:ISystem
             panel.ShowFAIL(curAllGold, curAllExp);
         }
         // The ranking score is submitted on both win and fail.
-        int queþueScore = Player.Instance.curAttr.curScore;
-        rankingSystem.AddQueueScore(queþueScore);
+        int queueScore = Player.Instance.curAttr.curScore;
+        rankingSystem.AddQueueScore(queueScore);
     }
 
     public void BattleFail()
@@ -240,7 +240,7 @@ public class BattleSystem:ISystem
         float timer = uiMng.GetPanel<BattlePanel>(PanelType.BattlePanel).SetBattleOverImg(false) + waitTimer;
         TimerTool.Instance.Invoke(timer, () =>
         {
-            ShowCasetPanel(false);
+            ShowCastPanel(false);
         });
         
 
@@ -382,9 +382,9 @@ public class BattleSystem:ISystem
             GameObject roleBT = GameObject.Instantiate(role);
 
             roleBT.AddComponent(System.Type.GetType(enemyType.ToString()));
-            IEnemy eneMy = roleBT.GetComponent<IEnemy>();
-            eneMy.GlobalID = globalIndex++;
-            eneMy.bodyType = bodyType;
+            IEnemy iEnemy = roleBT.GetComponent<IEnemy>();
+            iEnemy.GlobalID = globalIndex++;
+            iEnemy.bodyType = bodyType;
               
             }
             
@@ -413,9 +413,9 @@ public class BattleSystem:ISystem
                     GameObject roleBT = GameObject.Instantiate(role);
 
                     roleBT.AddComponent(System.Type.GetType(enemyType.ToString()));
-                    IEnemy eneMy = roleBT.GetComponent<IEnemy>();
-                    eneMy.GlobalID = globalIndex++;
-                    eneMy.bodyType = bodyType;
+                    IEnemy iEnemy = roleBT.GetComponent<IEnemy>();
+                    iEnemy.GlobalID = globalIndex++;
+                    iEnemy.bodyType = bodyType;
                 }
             
             });

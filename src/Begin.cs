@@ -19,7 +19,7 @@ public class Begin : FSMState
     public override void DoBeforeEntering()
     {
         hAnimTime = 0;
-        animTime = mPlayer.GetAnimLenth(AnimType.Begin);
+        animTime = mPlayer.GetAnimLength(AnimType.Begin);
         mPlayer.PlayAnim(AnimType.Begin, false, 1f);
         audioMng.PlayEffect(MusicType.Cloth);
     }

@@ -13,7 +13,7 @@ public class Bullet : MonoBehaviour
     [SerializeField] private float speed = 50f;
     [SerializeField] private Vector3 trailerPos = new Vector3(0, 0, 0.12f);
     //死亡时间
-    private const float bulletDestoryTimer = 6f;
+    private const float bulletDestroyTimer = 6f;
     //碰撞次数
     private int triggerIndex = 0;
     //模型贴图
@@ -56,7 +56,7 @@ public class Bullet : MonoBehaviour
         GameObject animObj = Resources.Load<GameObject>("Prefabs/BulletAnim/BulletAnim" + 1);
         model = transform.Find("Model");
         GameObject anim = GameObject.Instantiate(animObj, transform);
-        // MoiveCamera.FollowBulletMoive looks this child up by name.
+        // MoiveCamera.FollowBulletMovie looks this child up by name.
         anim.name = "MoviePos";
         anim.transform.localPosition = VectorTool.ParseVector(userData.GetUserConfig(1001).MoiveCameraPos);
         anim.transform.localRotation = Quaternion.Euler(VectorTool.ParseVector(userData.GetUserConfig(1001).MoiveCameraRot));
@@ -68,23 +68,23 @@ public class Bullet : MonoBehaviour
         par.transform.localRotation = Quaternion.Euler(90, 0, -180);
 
         //6秒后自动销毁
-        StartCoroutine(DestoryBullet(bulletDestoryTimer));
+        StartCoroutine(DestroyBullet(bulletDestroyTimer));
     }
     //销毁子弹
-    private IEnumerator DestoryBullet(float timer)
+    private IEnumerator DestroyBullet(float timer)
     {
         yield return new WaitForSeconds(timer);
-        DestoryBullet();
+        DestroyBullet();
     }
 
     /// <summary>
     /// Miss path: restores the normal cameras and shows Lose. With an empty clip, CheckScore may
     /// win first, and BattleOver then returns early or fails.
     /// </summary>
-    private void DestoryBullet()
+    private void DestroyBullet()
     {
         MoiveCamera.Instance.isFollow = false;
-        MoiveCamera.Instance.HideMoive();
+        MoiveCamera.Instance.HideMovie();
         Debuger.LogError("脱靶");
         battlePanel.SetShowType(ShowType.Lose);
         if (Player.Instance.curAttr.clip <= 0)
@@ -140,16 +140,16 @@ public class Bullet : MonoBehaviour
 
             //目标锁定
             int LoopIndex = LoopCount;
-            int OneLoopScore = battleSystem.ParseLpScore(LoopIndex);
+            int OneLoopScore = battleSystem.ParseLoopScore(LoopIndex);
             Player.Instance.AddScore(OneLoopScore);
             isOnLoop = true;
         }
 
-        // Checked after scoring. DestoryBullet runs its own out-of-ammo check, so the return skips
+        // Checked after scoring. DestroyBullet runs its own out-of-ammo check, so the return skips
         // the one below.
         if (other.CompareTag("Environment"))
         {
-            DestoryBullet();
+            DestroyBullet();
             return;
         }
         else if (isOnLoop)
@@ -162,7 +162,7 @@ public class Bullet : MonoBehaviour
         {
             //子弹脱靶，让追踪恢复
             MoiveCamera.Instance.isFollow = false;
-            MoiveCamera.Instance.HideMoive();
+            MoiveCamera.Instance.HideMovie();
             battlePanel.SetShowType(ShowType.Lose);
             Debuger.LogError("脱靶");
         }
@@ -200,7 +200,7 @@ public class Bullet : MonoBehaviour
             camera.transform.DOLookAt(mVec, 1.2f).OnComplete(() =>
             {
                 //还原场景
-                MoiveCamera.Instance.HideMoive();
+                MoiveCamera.Instance.HideMovie();
             });
         });
                 //通过克隆生成弹孔贴图
@@ -220,10 +220,10 @@ public class Bullet : MonoBehaviour
         // Must come after the hole has read RaycastHit.
         MediaTool.Instance.HitData.Refresh();
         // Run on the hole, since the bullet's own coroutines end with it below.
-        cloneHole.GetComponent<ShellHole>().StartCoroutine(DestoryEffect(5f, cloneHole.gameObject));
+        cloneHole.GetComponent<ShellHole>().StartCoroutine(DestroyEffect(5f, cloneHole.gameObject));
         Destroy(gameObject);
     }
-    private IEnumerator DestoryEffect(float timer, GameObject go)
+    private IEnumerator DestroyEffect(float timer, GameObject go)
     {
         yield return new WaitForSeconds(timer);
         if (go != null) { Destroy(go); }

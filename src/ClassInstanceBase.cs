@@ -5,17 +5,17 @@ using UnityEngine;
 /// </summary>
 public class ClassInstanceBase<T> where T:new()
 {
-    static T intance;
+    static T instance;
 
     public static T Instance
     {
         get
         {
-            if (intance == null)
+            if (instance == null)
             {
-                intance = new T();
+                instance = new T();
             }
-            return intance;
+            return instance;
         }
     }
 }

@@ -112,8 +112,8 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 	private Sprite dressOKIcon;
 	private Sprite dressNOBtnIcon;
 	private Sprite dressOKBtnIcon;
-	private Sprite owerNOIcon;
-	private Sprite owerOKIcon;
+	private Sprite ownerNOIcon;
+	private Sprite ownerOKIcon;
 	private Sprite lockIcon;
 	/// <summary>
 	/// 大枪的页数
@@ -121,7 +121,7 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 	private int bigPageIndex=1;
 	private int bulletIndex = 0;
 	private int parserBig;//枪的大页数
-	private bool isOwer = false;//是否拥有枪
+	private bool isOwner = false;//是否拥有枪
 	private int curGunID = 0;
 	/// <summary>
 	/// 新购买的枪的指向
@@ -218,8 +218,8 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 		dressOKIcon = Resources.Load<Sprite>("Icon/BtnIcon/DressOK");
 		dressNOBtnIcon = Resources.Load<Sprite>("Icon/BtnIcon/DressNOBtn");
 		dressOKBtnIcon = Resources.Load<Sprite>("Icon/BtnIcon/DressOKBtn");
-		owerNOIcon = Resources.Load<Sprite>("Icon/BtnIcon/OwerNO");
-		owerOKIcon = Resources.Load<Sprite>("Icon/BtnIcon/OwerOK");
+		ownerNOIcon = Resources.Load<Sprite>("Icon/BtnIcon/OwerNO");
+		ownerOKIcon = Resources.Load<Sprite>("Icon/BtnIcon/OwerOK");
 		lockIcon = Resources.Load<Sprite>("Icon/BtnIcon/LockBtn");
 
 		//最大条值
@@ -355,7 +355,7 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 		//如果拥有枪了，那么判断当前是否选中，是的话，显示 Selected[OK]，否的话，显示 get[NO]
 		if (gunIDs.Contains(curGunID))
 		{
-			isOwer = true;
+			isOwner = true;
 			if (dressGunID == curGunID)
 			{
 				Stateimg.sprite = dressOKIcon;
@@ -363,15 +363,15 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 			}
 			else
 			{
-				Stateimg.sprite = owerOKIcon;
+				Stateimg.sprite = ownerOKIcon;
 				selectBtn.GetComponent<Image>().sprite =dressNOBtnIcon;
 			}
 		}
 		else
 		{
-			isOwer = false;
+			isOwner = false;
 			//处理锁
-			Stateimg.sprite = owerNOIcon;
+			Stateimg.sprite = ownerNOIcon;
 			selectBtn.GetComponent<Image>().sprite = buyIcon;
 		}
 
@@ -468,7 +468,7 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 			}
 			// A locked gun shows the not-owned state icon and the lock button sprite, overriding
 			// the owned or buy sprites that RefreshGun set just before.
-			Stateimg.sprite = owerNOIcon;
+			Stateimg.sprite = ownerNOIcon;
 			selectBtn.GetComponent<Image>().sprite = lockIcon;
 			selectBtnLockNum = num;
 		}
@@ -519,7 +519,7 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 		GetFourText(PartType.Stock).text = partData.GetPartLevel(PartType.Stock, gunID) + "级";
 		GetFourText(PartType.Sight).text = partData.GetPartLevel(PartType.Sight, gunID) + "级";
 		//计算配件升级的金币价格
-		int priceMomry = basePrice * curPartLvl;
+		int priceMoney = basePrice * curPartLvl;
 		//读取arrt
 		//当前——枪身速度
 		int curSpeed = gunData.GetGunAttrValue(gunID, AttrType.Speed, false);
@@ -591,7 +591,7 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 			upLevelBtn.transform.Find("Txt").GetComponent<Text>().text = "升级";
 			upLevelBtn.transform.Find("Icon").gameObject.SetActive(true);
 			//赋值——小于4级的情况下，表示可以升级，按钮需要添加上对应升级需要的金币数值
-			upLevelBtn.transform.Find("GoldTxt").GetComponent<Text>().text = priceMomry.ToString();
+			upLevelBtn.transform.Find("GoldTxt").GetComponent<Text>().text = priceMoney.ToString();
 			//赋值——小于4级的情况下，最后的枪品质显示为 当前品质+1
 			qualityTxt.text = GetTotalCurQuality() + "<color=black> +1</color>";
 		}
@@ -625,7 +625,7 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 			qualityTxt.text = GetTotalCurQuality().ToString();
 		}
 		//这个if 如果拥有枪 else 如果没有枪
-		if (isOwer)
+		if (isOwner)
 		{
 			// The Init listener is replaced here, so the owned state re-adds the same handler.
 			upLevelBtn.onClick.RemoveAllListeners();
@@ -852,10 +852,10 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 	/// </summary>
 	private void UpLevelClick()
 	{
-		var gameID = MediaTool.Instance.GunID;
+		var gunID = MediaTool.Instance.GunID;
 		// The part type selected by the part buttons decides which part of the current gun is
 		// upgraded.
-		equipSystem.UpLevelClick(MediaTool.Instance.PartType, gameID);
+		equipSystem.UpLevelClick(MediaTool.Instance.PartType, gunID);
 
 	}
 	/// <summary>
@@ -871,11 +871,11 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 		}
 		else
 		{
-			if (isOwer)
+			if (isOwner)
 			{
 				// Only owned guns reach SelectClick on the equip system. Unowned, unlocked guns
 				// open the buy panel instead.
-				equipSystem.SelectClick(MediaTool.Instance.GunID, isOwer);
+				equipSystem.SelectClick(MediaTool.Instance.GunID, isOwner);
 			}
 			else
 			{
@@ -889,11 +889,11 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 	/// </summary>
 	public void ForSelectClick()
 	{
-		// This path skips the ownership check and passes isOwer through to the equip system. It
+		// This path skips the ownership check and passes isOwner through to the equip system. It
 		// still refuses locked guns.
 		if (selectBtnLockNum == 0)
 		{
-			equipSystem.SelectClick(MediaTool.Instance.GunID, isOwer);
+			equipSystem.SelectClick(MediaTool.Instance.GunID, isOwner);
 		}
 	}
 		

@@ -12,7 +12,7 @@ public class Frie : FSMState
     float hAnimTime;                //累计动画时间
 
     private float canvasScale;      //UIcanvases
-    private Image frieImg;          //射击点
+    private Image fireImg;          //射击点
     private Transform fireTran;     //射击位置
 
     const float Force = 2600;       //攻击力（该数值需要根据之前添加的那些具备的物理属性，进行综合调整）
@@ -31,22 +31,22 @@ public class Frie : FSMState
     {
         hAnimTime = 0;
         // Fire reuses the Begin clip and its length.
-        animTime = mPlayer.GetAnimLenth(AnimType.Begin);
+        animTime = mPlayer.GetAnimLength(AnimType.Begin);
         mPlayer.PlayAnim(AnimType.Begin, false, 1f);
-        frieImg = mPlayer.curAttr.frieImg;
+        fireImg = mPlayer.curAttr.fireImg;
         fireTran = mPlayer.curAttr.firePos;
         canvasScale = GameObject.Find("Canvas").GetComponent<Canvas>().transform.localScale.x;
         // A real scale of 1.32 pauses the listed tweens, and Reason holds this state until the
         // scale is exactly 1 again.
         tweenMng.SetTimeScale(1.32f, true);
-        FrieBullet();
+        FireBullet();
     }
 
 
     /// <summary>
     /// 开火，显示子弹
     /// </summary>
-    void FrieBullet()
+    void FireBullet()
     {
         if (battleSystem.IsBattleOver)
         {
@@ -110,7 +110,7 @@ public class Frie : FSMState
 
             audioMng.PlayEffect(MusicType.ACR_fire);
 
-            MoiveCamera.Instance.FollowBulletMoive();
+            MoiveCamera.Instance.FollowBulletMovie();
         }
         else
         {

@@ -12,18 +12,18 @@ public class GuideData : IData
     /// </summary>
     /// <param name="panelType"></param>
     /// <param name="unit"></param>
-    public void SetPanelFrist(PanelType panelType, string unit = "0_0")
+    public void SetPanelFirst(PanelType panelType, string unit = "0_0")
     {
-        PrefsTool.SetPanelFrist(panelType, unit);
+        PrefsTool.SetPanelFirst(panelType, unit);
     }
     /// <summary>
     /// 获取手机上哪些功能已经在引导中使用了
     /// </summary>
     /// <param name="panelType"></param>
     /// <param name="unit"></param>
-    public string GetPanelFrist(PanelType panelType, string unit = "0_0")
+    public string GetPanelFirst(PanelType panelType, string unit = "0_0")
     {
-        return PrefsTool.GetPanelFrist(panelType, unit);
+        return PrefsTool.GetPanelFirst(panelType, unit);
     }
     /// <summary>
     /// 获取0-0引导配置

@@ -94,7 +94,7 @@ public class GuidePanel : BasePanel
     /// DestroyImmediate rather than Destroy so the lifted buttons drop back to their normal order
     /// within this frame, before the next step adds its own components.
     /// </summary>
-    private void DestoryComponent(GameObject go)
+    private void DestroyComponent(GameObject go)
     {
         UIDepth uiDepth = go.GetComponent<UIDepth>();
         if (uiDepth != null)
@@ -135,7 +135,7 @@ public class GuidePanel : BasePanel
         // would stay above the overlay.
         for (int i = 0, length = depthList.Count; i < length; i++)
         {
-            DestoryComponent(depthList[i].gameObject);
+            DestroyComponent(depthList[i].gameObject);
         }
         depthList.Clear();
 
@@ -289,7 +289,7 @@ public class GuidePanel : BasePanel
         btnlist.Clear();
         for (int i = 0, length = depthList.Count; i < length; i++)
         {
-            DestoryComponent(depthList[i].gameObject);
+            DestroyComponent(depthList[i].gameObject);
         }
         depthList.Clear();
     }

@@ -10,7 +10,7 @@ public class Hand : UnityInstanceBase<Hand>
     //枪械位置
     private Transform gunPos;
 
-    public Transform FriePos
+    public Transform FirePos
     {
         get
         {

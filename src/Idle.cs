@@ -23,7 +23,7 @@ public class Idle : FSMState
         mPlayer.playerModelCamera.cullingMask |= 1 << 9;
 
         hAnimTime = 0;
-        animTime = mPlayer.GetAnimLenth(AnimType.Idle);
+        animTime = mPlayer.GetAnimLength(AnimType.Idle);
         mPlayer.PlayAnim(AnimType.Idle, true, 1f);
     }
 

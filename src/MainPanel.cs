@@ -247,7 +247,7 @@ public class MainPanel : BasePanel, IBeginDragHandler, IDragHandler, IEndDragHan
         if (SNH < 20)
         {
             IsCanUpdate = true;
-            if (!sNHSystem.IsUpdateing)
+            if (!sNHSystem.IsUpdating)
             {
                 TimerTool.Instance.Invoke(1f, sNHSystem.UpdateSNHTime, true);
             }
@@ -267,8 +267,8 @@ public class MainPanel : BasePanel, IBeginDragHandler, IDragHandler, IEndDragHan
         // locked with its lock object, left for the stage guide to open.
         if (nextStageIndex == 1)
         {
-            string startPanelFrist = guideData.GetPanelFrist(PanelType.StagePanel, stageID);
-            if (startPanelFrist == "OK")
+            string startPanelFirst = guideData.GetPanelFirst(PanelType.StagePanel, stageID);
+            if (startPanelFirst == "OK")
             {
                 //头像上锁
                 Transform headTran = stageBtns[parserBig - 1].transform.Find("LockBack");
@@ -329,11 +329,11 @@ public class MainPanel : BasePanel, IBeginDragHandler, IDragHandler, IEndDragHan
     {
         // Waits 0.1 s so the panel stack is ready before the guide is pushed onto it.
         yield return new WaitForSeconds(0.1f);
-        string isFrist=guideData.GetPanelFrist(PanelType.MainPanel, "0_0");
-        if (isFrist == "OK")
+        string isFirst=guideData.GetPanelFirst(PanelType.MainPanel, "0_0");
+        if (isFirst == "OK")
         {
             // The flag is cleared before the guide is pushed so the main guide shows only once.
-            guideData.SetPanelFrist(PanelType.MainPanel, "0_0");
+            guideData.SetPanelFirst(PanelType.MainPanel, "0_0");
             uiMng.PushPanel(PanelType.GuidePanel);
             uiMng.GetPanel<GuidePanel>(PanelType.GuidePanel).SetGuidePageMsg(GuideType.Main0_0);
         }
@@ -386,7 +386,7 @@ public class MainPanel : BasePanel, IBeginDragHandler, IDragHandler, IEndDragHan
         }
         bool isOrNo = true;
         string snhText = string.Empty;
-        if (sNHSystem.IsUpdateing)
+        if (sNHSystem.IsUpdating)
         {
             if (!timeTxt.gameObject.activeSelf)
             {

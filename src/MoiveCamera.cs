@@ -56,9 +56,9 @@ public class MoiveCamera : UnityInstanceBase<MoiveCamera>
             transform.forward = moviePos.forward;
         }
     }
-    public void FollowBulletMoive()
+    public void FollowBulletMovie()
     {
-        // Player animations are frozen until HideMoive sets the speed back to 1.
+        // Player animations are frozen until HideMovie sets the speed back to 1.
         mPlayer.SetAllAnimSpeed(0f);
         mPlayer.playerMainCamera.enabled = false;
         mPlayer.playerEffectCamera.enabled = false;
@@ -80,7 +80,7 @@ public class MoiveCamera : UnityInstanceBase<MoiveCamera>
 
         isFollow = true;
     }
-    public void FollowHitTargetMoive()
+    public void FollowHitTargetMovie()
     {
         for (int i = 0; i < mCamera.Length; i++)
         {
@@ -91,7 +91,7 @@ public class MoiveCamera : UnityInstanceBase<MoiveCamera>
     /**
     * 隐藏视角
     */
-    public void HideMoive()
+    public void HideMovie()
     {
         // Restores time scale and animation speed as well as the cameras, so every miss or hit
         // path can call it.

@@ -37,7 +37,7 @@ public class Player : IRole
     private static Player instance;
     Tween moveTween;
     Tween roteTween;
-    float aimLenth = 0.2f;
+    float aimLength = 0.2f;
     float animSpeed = 1;
     /// <summary>
     /// Set in Init from Start, so it stays null until this player's Start runs.
@@ -78,10 +78,10 @@ public class Player : IRole
                 );//加载该子弹
         // Needs the BattlePanel clone open under Canvas with this exact name before Start, or
         // GetComponent is called on null.
-        Image friepos
+        Image scopeImg
             = GameObject.Find("Canvas/BattlePanel(Clone)/ScopeImg").GetComponent<Image>(); ;//查找准心图片
         Transform firePos 
-            = Hand.Instance.FriePos;
+            = Hand.Instance.FirePos;
         float speed = gunData.GetGunAttrValue(gunID, AttrType.Speed);
         float stability = gunData.GetGunAttrValue(gunID, AttrType.Stability);
         float sight = gunData.GetGunAttrValue(gunID, AttrType.Sight);
@@ -89,7 +89,7 @@ public class Player : IRole
         int clip = (int)gunData.GetGunAttrValue(gunID, AttrType.Clip);
         //弹道属性
         curAttr.BulletObj = bulletObj;
-        curAttr.frieImg = friepos;
+        curAttr.fireImg = scopeImg;
         curAttr.firePos = firePos;
         curAttr.speed = speed;
         curAttr.stability = stability;
@@ -97,7 +97,7 @@ public class Player : IRole
         curAttr.clip = clip;
         //配置属性
         configAttr.BulletObj = bulletObj;
-        configAttr.frieImg = friepos;
+        configAttr.fireImg = scopeImg;
         configAttr.firePos = firePos;
         configAttr.speed = speed;
         configAttr.stability = stability;
@@ -225,11 +225,11 @@ public class Player : IRole
     }
 
     //获取动画时间
-    public float GetAnimLenth(AnimType animType)
+    public float GetAnimLength(AnimType animType)
     {
         // Divided by the speed of the last PlayAnim call, not this clip's, e.g. a 2 second clip at
         // speed 2 gives 1.
-        return GetAnimLenth(ParseAnimName(animType))/animSpeed;
+        return GetAnimLength(ParseAnimName(animType))/animSpeed;
     }
     /// <summary>
     ///播放动画
@@ -277,7 +277,7 @@ public class Player : IRole
     /// </summary>
     /// <param name="animStr"></param>
     /// <returns></returns>
-    private float GetAnimLenth(string animStr)
+    private float GetAnimLength(string animStr)
     {
         if (anim != null)
         {
@@ -301,7 +301,7 @@ public class Player : IRole
         {
             case AnimType.Begin:
                 // These strings must match clip names on the Arm Animation; the empty default
-                // makes PlayAnim do nothing and GetAnimLenth return 1.
+                // makes PlayAnim do nothing and GetAnimLength return 1.
                 return "Looby";
             case AnimType.Idle:
                 return "Idle";

@@ -6,7 +6,7 @@ using DebugTool;
 /// </summary>
 public class Pool
 {
-    private List<GameObject> _avaliables = new List<GameObject>();
+    private List<GameObject> _availables = new List<GameObject>();
 
     /// <summary>
     /// 从对象池中获得对象资源
@@ -19,7 +19,7 @@ public class Pool
         GameObject result = null;
         // When the free list is empty, a new instance comes from Resources. It gets a Token with
         // ID path + name and is named without "(Clone)".
-        if (_avaliables.Count <= 0)
+        if (_availables.Count <= 0)
         {
             GameObject obj = Resources.Load(path + name) as GameObject;
             if (obj == null)
@@ -35,9 +35,9 @@ public class Pool
         {
             // The oldest returned object is reused. It is still at the parking position, so the
             // caller has to place it.
-            result = _avaliables[0];
+            result = _availables[0];
             result.SetActive(true);
-            _avaliables.Remove(result);
+            _availables.Remove(result);
         }
         return result;
     }
@@ -52,7 +52,7 @@ public class Pool
         go.transform.position = new Vector3(-100, -1000, -100);
         go.SetActive(false);
 
-        _avaliables.Add(go);
+        _availables.Add(go);
     }
 
     /// <summary>
@@ -61,6 +61,6 @@ public class Pool
     public void Clear()
     {
         // Only forgets the inactive objects; they are not destroyed.
-        _avaliables.Clear();
+        _availables.Clear();
     }
 }

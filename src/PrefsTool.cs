@@ -80,7 +80,7 @@ public class PrefsTool
     /// <summary>
     /// 体力继续恢复状态
     /// </summary>
-    public static string GetIsUpdateing()
+    public static string GetIsUpdating()
     {
         string key = "User" + USERID.ToString() + "SNHIsUpdateing";
         if (PlayerPrefs.HasKey(key))
@@ -93,11 +93,11 @@ public class PrefsTool
     /// <summary>
     /// 体力恢复状态
     /// </summary>
-    /// <param name="isUpdateing"></param>
-    public static void SetIsUpdateing(string isUpdateing)
+    /// <param name="isUpdating"></param>
+    public static void SetIsUpdating(string isUpdating)
     {
         string key = "User" + USERID.ToString() + "SNHIsUpdateing";
-        PlayerPrefs.SetString(key, isUpdateing);
+        PlayerPrefs.SetString(key, isUpdating);
     }
 
     /// <summary>
@@ -409,7 +409,7 @@ public class PrefsTool
         return 0;
     }
 
-    public static string GetRankingQuequeScore(int rankingIndex)
+    public static string GetRankingQueueScore(int rankingIndex)
     {
         string key = "User" + USERID.ToString() + "RankingQueque" + rankingIndex;
         if (PlayerPrefs.HasKey(key))
@@ -422,7 +422,7 @@ public class PrefsTool
     /// <summary>
     /// Stored as "time|score", for example "12:30|850".
     /// </summary>
-    public static void SetRankingQuequeScore(string time, int rankingIndex, int score)
+    public static void SetRankingQueueScore(string time, int rankingIndex, int score)
     {
         string key = "User" + USERID.ToString() + "RankingQueque" + rankingIndex;
         PlayerPrefs.SetString(key, time + "|" + score);
@@ -431,13 +431,13 @@ public class PrefsTool
     /// <summary>
     /// 界面新手
     /// </summary>
-    public static void SetPanelFrist(PanelType panelType, string unit)
+    public static void SetPanelFirst(PanelType panelType, string unit)
     {
         string key = "User" + USERID.ToString() + panelType + unit;
         PlayerPrefs.SetString(key, "NO");
     }
 
-    public static string GetPanelFrist(PanelType panelType, string unit)
+    public static string GetPanelFirst(PanelType panelType, string unit)
     {
         string key = "User" + USERID.ToString() + panelType + unit;
         if (PlayerPrefs.HasKey(key))

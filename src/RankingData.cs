@@ -25,9 +25,9 @@ public class RankingData : IData
     /// 获取指定排名的时间和分数
     /// </summary>
     /// <returns></returns>
-    public string GetRankingQuequeScore(int rankingIndex)
+    public string GetRankingQueueScore(int rankingIndex)
     {
-        return PrefsTool.GetRankingQuequeScore(rankingIndex);
+        return PrefsTool.GetRankingQueueScore(rankingIndex);
     }
     /// <summary>
     /// 设置排行榜分数
@@ -35,8 +35,8 @@ public class RankingData : IData
     /// <param name="time"></param>
     /// <param name="rankingIndex"></param>
     /// <param name="score"></param>
-    public void SetRankingQuequeScore(string time, int rankingIndex, int score)
+    public void SetRankingQueueScore(string time, int rankingIndex, int score)
     {
-        PrefsTool.SetRankingQuequeScore(time, rankingIndex, score);
+        PrefsTool.SetRankingQueueScore(time, rankingIndex, score);
     }   
 }

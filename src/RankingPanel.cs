@@ -73,7 +73,7 @@ public class RankingPanel : BasePanel
     private void Refresh()
     {
         // Each entry's Value holds the time at [0] and the score at [1].
-        List<KeyValuePair<int, string[]>> rankList = rankingSystem.GetScortOverScore();
+        List<KeyValuePair<int, string[]>> rankList = rankingSystem.GetSortOverScore();
 
         // Destroy is deferred to the end of the frame, so childCount stays stable while this loop
         // runs.

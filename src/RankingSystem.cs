@@ -32,7 +32,7 @@ public class RankingSystem : ISystem
         if (count < itemMax)
         {
             count++;
-            rankingData.SetRankingQuequeScore(today, count, score);
+            rankingData.SetRankingQueueScore(today, count, score);
             rankingData.SetRankingCount(count);
         }
         else
@@ -50,7 +50,7 @@ public class RankingSystem : ISystem
     /// <summary>
     /// Sorts on every read, because slots filled before the table is full are in insertion order.
     /// </summary>
-    public List<KeyValuePair<int, string[]>> GetScortOverScore()
+    public List<KeyValuePair<int, string[]>> GetSortOverScore()
     {
         List<KeyValuePair<int, string[]>> sortList = SortDic(GetRealRankDic());
         return sortList;
@@ -66,7 +66,7 @@ public class RankingSystem : ISystem
         }
         for (int i = 0; i <= count - 1; i++)
         {
-            SetRankingQuequeScore(scoreList[i].Value[0], i + 1, int.Parse(scoreList[i].Value[1]));
+            SetRankingQueueScore(scoreList[i].Value[0], i + 1, int.Parse(scoreList[i].Value[1]));
         }
     }
 
@@ -79,7 +79,7 @@ public class RankingSystem : ISystem
         {
             // Each stored entry is split on '|'; the sorting expects element 1 to be the score,
             // and int.Parse throws if it is not numeric.
-            string[] score = GetRankingQuequeScore(i);
+            string[] score = GetRankingQueueScore(i);
             tempDic.Add(i, score);
         }
         return tempDic;
@@ -115,7 +115,7 @@ public class RankingSystem : ISystem
         int count = rankingData.GetRankingCount();
         for (int i = 1; i <= count; i++)
         {
-            string[] curScore = GetRankingQuequeScore(i);
+            string[] curScore = GetRankingQueueScore(i);
             int score = 0;
             if (curScore.Length == 2)
             {
@@ -182,9 +182,9 @@ public class RankingSystem : ISystem
     }
 
     //获得排行数据
-    private string[] GetRankingQuequeScore(int rankingIndex)
+    private string[] GetRankingQueueScore(int rankingIndex)
     {
-        string i = rankingData.GetRankingQuequeScore(rankingIndex);
+        string i = rankingData.GetRankingQueueScore(rankingIndex);
 
         string[] arr = i.Split('|');
 
@@ -192,8 +192,8 @@ public class RankingSystem : ISystem
     }
 
     //设置排行数据
-    private void SetRankingQuequeScore(string time, int rankingIndex, int score)
+    private void SetRankingQueueScore(string time, int rankingIndex, int score)
     {
-        rankingData.SetRankingQuequeScore(time, rankingIndex, score);
+        rankingData.SetRankingQueueScore(time, rankingIndex, score);
     }
 }

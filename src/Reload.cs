@@ -20,7 +20,7 @@ public class Reload : FSMState
         mPlayer.playerModelCamera.cullingMask |= 1 << 9;
 
         hAnimTime = 0;
-        animTime = mPlayer.GetAnimLenth(AnimType.Reload);
+        animTime = mPlayer.GetAnimLength(AnimType.Reload);
         mPlayer.PlayAnim(AnimType.Reload, false, 1f);
         audioMng.PlayEffect(MusicType.ACR_completeReload);
     }

@@ -127,19 +127,19 @@ public class DoAction
         switch (sDKActionType)
         {
             case SDKActionType.Init:
-                SDKRequset(6, code);
+                SDKRequest(6, code);
                 break;
             case SDKActionType.MaskSDK:
-                SDKRequset(10, code);
+                SDKRequest(10, code);
                 break;
             case SDKActionType.Advert:
 
-                SDKRequset(1, code);
+                SDKRequest(1, code);
 
 
                 break;
             case SDKActionType.Banner:
-                SDKRequset(3, code);
+                SDKRequest(3, code);
                 break;
             case SDKActionType.Video:
 
@@ -158,7 +158,7 @@ public class DoAction
     /// Android only. Calls the static UnityCallBack on UnityPlayer.currentActivity with JSON of the
     /// form {TypeID:1, Data:{FucID, Code}}.
     /// </summary>
-    private void SDKRequset(int fucId, string code="true")
+    private void SDKRequest(int fucId, string code="true")
     {
         using AndroidJavaClass jO = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         using AndroidJavaObject jo = jO.GetStatic<AndroidJavaObject>("currentActivity");

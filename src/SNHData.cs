@@ -21,13 +21,13 @@ public class SNHData : IData
     /// <summary>
     /// bool.Parse throws FormatException unless the stored text is "True" or "False", in any case.
     /// </summary>
-    public bool GetIsUpdateing()
+    public bool GetIsUpdating()
     {
-        return bool.Parse(PrefsTool.GetIsUpdateing());
+        return bool.Parse(PrefsTool.GetIsUpdating());
     }
-    public void SetIsUpdateing(bool isUpdateing)
+    public void SetIsUpdating(bool isUpdating)
     {
-        PrefsTool.SetIsUpdateing(isUpdateing.ToString());
+        PrefsTool.SetIsUpdating(isUpdating.ToString());
     }
     /// <summary>
     /// Needs at least three elements. They are stored as "a-b-c", which GetUseTimeArr splits again.

@@ -15,7 +15,7 @@ public class SNHSystem : ISystem
 
     private int hUnitSecond;
 
-    private bool isUpdateing;
+    private bool isUpdating;
     private int[] useTimeArr = new int[3];
 
     public SNHSystem()
@@ -24,7 +24,7 @@ public class SNHSystem : ISystem
     }
 
     public int HUnitSecond { get => hUnitSecond; set => hUnitSecond = value; }
-    public bool IsUpdateing { get => isUpdateing; set => isUpdateing = value; }
+    public bool IsUpdating { get => isUpdating; set => isUpdating = value; }
 
     public void Test()
     {
@@ -45,9 +45,9 @@ public class SNHSystem : ISystem
     public void UseSNHAction(int count = 2)
     {
         SubSNHCount(count);
-        if (isUpdateing == false)
+        if (isUpdating == false)
         {
-            isUpdateing = true;
+            isUpdating = true;
             if (hUnitSecond <= 0)
             {
                 hUnitSecond = unitSecond;
@@ -65,7 +65,7 @@ public class SNHSystem : ISystem
         {
             return;
         }
-        isUpdateing = true;
+        isUpdating = true;
         int[] timeArr = sNHData.GetUseTimeArr();
         // isCheck stays false here, so the check is retried on every tick while no exit time is
         // stored.
@@ -93,7 +93,7 @@ public class SNHSystem : ISystem
     public void UpdateSNHTime()
     {
         CheckSecondCount();
-        if (isUpdateing == false)
+        if (isUpdating == false)
         { return; }
         hUnitSecond--;
         // On reaching zero: add 2, refresh the main panel, then stop the timer at the cap or
@@ -112,7 +112,7 @@ public class SNHSystem : ISystem
             int count = userData.GetUserSNH();
             if (count >= snhMax)
             {
-                isUpdateing = false;
+                isUpdating = false;
                 TimerTool.Instance.Remove(UpdateSNHTime);
             }
             else

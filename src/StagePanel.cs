@@ -228,12 +228,12 @@ public class StagePanel : BasePanel
     IEnumerator CheckGuide(string id)
     {
         yield return new WaitForSeconds(0.1F);
-        string isFrist = guideData.GetPanelFrist(PanelType.StagePanel, id);
+        string isFirst = guideData.GetPanelFirst(PanelType.StagePanel, id);
         // "OK" means this guide has not been shown yet. Setting the flag first keeps it from
         // showing again.
-        if (isFrist == "OK")
+        if (isFirst == "OK")
         {
-            guideData.SetPanelFrist(PanelType.StagePanel, id);
+            guideData.SetPanelFirst(PanelType.StagePanel, id);
             uiMng.PushPanel(PanelType.GuidePanel);
             GuideType guideType = (GuideType)System.Enum.Parse(typeof(GuideType), "Stage" + id);
             uiMng.GetPanel<GuidePanel>(PanelType.GuidePanel).SetGuidePageMsg(guideType);

@@ -19,7 +19,7 @@ public class VectorTool
     /// 解析成适合UI界面的值
     /// </summary>
     /// <param name="vec"></param>
-    public static Vector3 WordToScreen(Vector3 vec)
+    public static Vector3 WorldToScreen(Vector3 vec)
     {
         // The object named "Canvas" is looked up once and its scale cached; a value of 0 means not
         // read yet.

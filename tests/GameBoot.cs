@@ -28,15 +28,15 @@ public static class GameBoot
         }
         Engine.DataPath = data;
         Engine.Reset();
-        typeof(ClassInstanceBase<MediaTool>).GetField("intance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        typeof(ClassInstanceBase<MediaTool>).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         if (!guides)
         {
-            PrefsTool.SetPanelFrist(PanelType.MainPanel, "0_0");
-            PrefsTool.SetPanelFrist(PanelType.BattlePanel, "0_0");
+            PrefsTool.SetPanelFirst(PanelType.MainPanel, "0_0");
+            PrefsTool.SetPanelFirst(PanelType.BattlePanel, "0_0");
             for (int map = 1; map <= 5; map++)
             {
-                PrefsTool.SetPanelFrist(PanelType.StagePanel, map + "_1");
-                PrefsTool.SetPanelFrist(PanelType.StagePanel, map + "_9");
+                PrefsTool.SetPanelFirst(PanelType.StagePanel, map + "_1");
+                PrefsTool.SetPanelFirst(PanelType.StagePanel, map + "_9");
             }
         }
         new GameObject("GameFacade").AddComponent<GameFacade>();

@@ -11,9 +11,9 @@ public class RankingTests
         RankingSystem ranking = GameFacade.Instance.sysMng.rankingSystem;
         foreach (int score in new[] { 30, 10, 50, 20, 40, 60, 5, 70 }) ranking.AddQueueScore(score);
         ranking.AddQueueScore(25);
-        Assert.Equal(new[] { "70", "60", "50", "40", "30", "25", "20", "10" }, ranking.GetScortOverScore().Select(r => r.Value[1]));
+        Assert.Equal(new[] { "70", "60", "50", "40", "30", "25", "20", "10" }, ranking.GetSortOverScore().Select(r => r.Value[1]));
         ranking.AddQueueScore(1);
-        Assert.DoesNotContain("1", ranking.GetScortOverScore().Select(r => r.Value[1]));
+        Assert.DoesNotContain("1", ranking.GetSortOverScore().Select(r => r.Value[1]));
 
         Click(Panel<MainPanel>(PanelType.MainPanel).rankingBtn);
         RankingPanel panel = Panel<RankingPanel>(PanelType.RankingPanel);

@@ -12,7 +12,7 @@ public class StaminaTests
         Start(NewData());
         PlayStage(1, "1-1");
         Assert.Equal(18, PrefsTool.GetUserSNH());
-        Assert.True(Stamina.IsUpdateing);
+        Assert.True(Stamina.IsUpdating);
         Click(Panel<BattlePanel>(PanelType.BattlePanel).pauseBtn);
         Click(Panel<PausePanel>(PanelType.PausePanel).exitBtn);
         Engine.Run(4);
@@ -27,7 +27,7 @@ public class StaminaTests
         Engine.Run(120);
         Assert.Equal(20, PrefsTool.GetUserSNH());
         Assert.Equal("20/20", main.snhTxt.text);
-        Assert.False(Stamina.IsUpdateing);
+        Assert.False(Stamina.IsUpdating);
         Assert.False(main.timeTxt.gameObject.activeSelf);
         int left = Stamina.HUnitSecond;
         Engine.Run(5);
@@ -43,7 +43,7 @@ public class StaminaTests
             GameFacade.Instance.sysMng.sNHSystem.OnRelease();
         });
         Engine.Run(1.5f);
-        Assert.True(Stamina.IsUpdateing);
+        Assert.True(Stamina.IsUpdating);
         int left = Stamina.HUnitSecond;
         Engine.Run(5);
         Assert.InRange(Stamina.HUnitSecond, left - 6, left - 4);
