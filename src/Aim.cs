@@ -62,7 +62,6 @@ public class Aim : FSMState
 
         if (hAnimTime >= animTime && !isCanFire)
         {
-            Camera camera= mPlayer.playerMainCamera;
             // Layer 9 is removed from the model camera while scoped; Idle and Reload turn it back
             // on.
             mPlayer.playerModelCamera.cullingMask &= ~(1 << 9);

@@ -149,7 +149,6 @@ public class BattleSystem:ISystem
             {
                 //更新关卡记录
                 stageData.SetStageFill(MapOfStageID,curStageScore);
-                float scale = (curStageScore - stageHistoryFill) / curStageLockScore;
                 int gold = model.Gold;
                 int exp = model.Exp;
                 //玩家金币与经验增加
@@ -372,7 +371,6 @@ public class BattleSystem:ISystem
             {
             //敌人个体
             string[] enemy = enemys[j].Split('-');
-            int enemyID = int.Parse(enemy[0]);
             // Entries are "enemyType-bodyType" integers. The EnemyType name is resolved as a
             // component class, so each name must match a class that implements IEnemy.
             EnemyType enemyType = (EnemyType)(int.Parse(enemy[0]));
@@ -405,7 +403,6 @@ public class BattleSystem:ISystem
                     int index = UnityEngine.Random.Range(0, (enemys.Length));
                     //敌人个体
                     string[] enemy = enemys[index].Split('-');
-                    int enemyID = int.Parse(enemy[0]);
                     EnemyType enemyType = (EnemyType)(int.Parse(enemy[0]));
                     BodyType bodyType = (BodyType)(int.Parse(enemy[1]));
                     GameObject role = Resources.Load<GameObject>("Prefabs/Role/" + bodyType);

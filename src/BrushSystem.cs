@@ -4,9 +4,7 @@ public class BrushSystem : ISystem
 {
     public StageModel GetParseBrushModel ()
     {
-        StageModel item = stageData.GetStageConfig (MediaTool.Instance.StageID);
-
-        return item;
+        return stageData.GetStageConfig (MediaTool.Instance.StageID);
     }
 
     /// <summary>
@@ -22,14 +20,14 @@ public class BrushSystem : ISystem
         // on an empty entry.
         int index = Random.Range (0, nodeIDs.Length);
         int id = index + 1;
-        string[] strArray = nodeIDs [index].Split ('-');
-        int nodeID = int.Parse (strArray [Random.Range (0, strArray.Length)]);
+        string[] groupNodeIDs = nodeIDs [index].Split ('-');
+        int nodeID = int.Parse (groupNodeIDs [Random.Range (0, groupNodeIDs.Length)]);
         string mapAndNodeID = string.Format ("{0}-{1}", id, nodeID);
         MediaTool.Instance.MapAndNodeID = mapAndNodeID;
-        string[] array = MediaTool.Instance.MapAndNodeID.Split ('-');
+        string[] mapAndNode = MediaTool.Instance.MapAndNodeID.Split ('-');
         int[] result = new int[2];
-        result [0] = int.Parse (array [0]);
-        result [1] = int.Parse (array [1]);
+        result [0] = int.Parse (mapAndNode [0]);
+        result [1] = int.Parse (mapAndNode [1]);
         return result;
     }
 

@@ -139,8 +139,7 @@ public class Bullet : MonoBehaviour
             else { effectType = EffectType.Blood; }
 
             //目标锁定
-            int LoopIndex = LoopCount;
-            int OneLoopScore = battleSystem.ParseLoopScore(LoopIndex);
+            int OneLoopScore = battleSystem.ParseLoopScore(LoopCount);
             Player.Instance.AddScore(OneLoopScore);
             isOnLoop = true;
         }

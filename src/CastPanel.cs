@@ -76,10 +76,6 @@ public class CastPanel : BasePanel
     /// </summary>
     public void ShowWIN(int gold, int exp)
     {
-        string stageID = MediaTool.Instance.StageID;
-
-        StageModel config = stageData.GetStageConfig(stageID);
-
         castImg.sprite = winImg;
 
         scoreTxt.text = Player.Instance.curAttr.curScore + "";
@@ -151,8 +147,6 @@ public class CastPanel : BasePanel
 
     public void ShowFAIL(int gold, int exp)
     {
-        string stageID = MediaTool.Instance.StageID;
-        StageModel config = stageData.GetStageConfig(stageID);
         castImg.sprite = failImg;
 
         scoreTxt.text = Player.Instance.curAttr.curScore + "";

@@ -5,9 +5,7 @@ public class DailySystem : ISystem
 {
     public StageModel GetParseDailyModel ()
     {
-        StageModel item = stageData.GetStageConfig ("0-1");
-
-        return item;
+        return stageData.GetStageConfig ("0-1");
     }
 
     /// <summary>
@@ -17,9 +15,7 @@ public class DailySystem : ISystem
     public int[] GetMapAndNodeID ()
     {
         StageModel item = stageData.GetStageConfig ("0-1");
-        bool flag = !IsToDay ();
-        
-        if (flag)
+        if (!IsToDay ())
         {
             string mapAndNodeID = PrefsTool.GetMapAndNodeID ();
 
@@ -36,8 +32,8 @@ public class DailySystem : ISystem
             string[] nodeIDs = item.NodeIDs.Split ('|');
             int index = UnityEngine.Random.Range (0, nodeIDs.Length);
             int id = index + 1;
-            string[] strArray = nodeIDs [index].Split ('-');
-            int nodeID = int.Parse (strArray [UnityEngine.Random.Range (0, strArray.Length)]);
+            string[] groupNodeIDs = nodeIDs [index].Split ('-');
+            int nodeID = int.Parse (groupNodeIDs [UnityEngine.Random.Range (0, groupNodeIDs.Length)]);
             string mapAndId = string.Format ("{0}-{1}", id, nodeID);
             // The date and the pick are saved together, so later calls on the same day return this
             // pick.
@@ -51,10 +47,10 @@ public class DailySystem : ISystem
             MediaTool.Instance.MapAndNodeID = mapAndNodeID;
         }
 
-        string[] array = MediaTool.Instance.MapAndNodeID.Split ('-');
+        string[] mapAndNode = MediaTool.Instance.MapAndNodeID.Split ('-');
         int[] result = new int[2];
-        result [0] = int.Parse (array [0]);
-        result [1] = int.Parse (array [1]);
+        result [0] = int.Parse (mapAndNode [0]);
+        result [1] = int.Parse (mapAndNode [1]);
 
         return result;
     }

@@ -321,14 +321,13 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 		foreach (var item in gunPos)
 		{
 			var gunPosTran = equipsTran.transform.Find("BackImg" + item.Value.ID+"/GunPos");
-			GameObject gun;
 			//如果是刷新相应的枪,那么移除 才创建出来的枪 
 			if (isGunRefresh && gunPosTran.childCount != 0)
 			{
-				var gun1 = gunPosTran.GetChild(0);
-				if (gun1 != null)
+				var oldGun = gunPosTran.GetChild(0);
+				if (oldGun != null)
 				{
-					Destroy(gun1.gameObject);
+					Destroy(oldGun.gameObject);
 				}
 			}
 			// A gun model is built for every page, not only the current one, each with its own part
@@ -337,11 +336,9 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 			if (gunPosTran.childCount == 0 || isGunRefresh)
 			{
 				//创建枪
-				gun = GunFactoryTool.CreateGun(item.Value.ID, gunPosTran,
+				GunFactoryTool.CreateGun(item.Value.ID, gunPosTran,
 					partData.GetPartLevel(PartType.Clip, item.Value.ID), partData.GetPartLevel(PartType.Stock, item.Value.ID), partData.GetPartLevel(PartType.Sight, item.Value.ID));
 			}
-			gun = gunPosTran.GetChild(0).gameObject;
-
 		}
 		//刷新枪
 
@@ -422,8 +419,7 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 			// during this loop and every old bullet model is visited before the new one is added.
 			for (int i = 0; i < BulletPos.childCount; i++)
 			{
-				var ss = BulletPos.GetChild(i);
-				Destroy(ss.gameObject);
+				Destroy(BulletPos.GetChild(i).gameObject);
 			}
 		}
 		GunFactoryTool.CreatePart(curGunID, PartType.Bullet, bulletLvl, BulletPos);
@@ -496,8 +492,7 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 	private int GetOneCurQuality(PartType partType)
 	{
 		var curGunId = MediaTool.Instance.GunID;
-		var partLvl = partData.GetPartLevel(partType, curGunId);
-		return partLvl;
+		return partData.GetPartLevel(partType, curGunId);
 	}
 
 	/// <summary>

@@ -75,11 +75,10 @@ public class Frie : FSMState
         Rigidbody rigidbody = go.GetComponent<Rigidbody>();
 
         float windSpeed = stageData.GetStageConfig(MediaTool.Instance.StageID).WindSpeed;
-        float f1 = 1;
         // Wind moves the ray origin 0.05 px right per unit of wind speed, and it sits 1 px below
         // centre; wind 20 moves it 1 px.
         float m = windSpeed * 0.05f;
-        Ray ray = mPlayer.playerMainCamera.ScreenPointToRay(new Vector3(Screen.width / 2f + m, Screen.height / 2f - f1, 0));
+        Ray ray = mPlayer.playerMainCamera.ScreenPointToRay(new Vector3(Screen.width / 2f + m, Screen.height / 2f - 1, 0));
 
         RaycastHit hit;
 

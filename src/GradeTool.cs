@@ -10,8 +10,7 @@ public class GradeTool
     /// </summary>
     private static int GetGrowGradeExp(int grade)
     {
-        int exp = grade * unitExp;
-        return exp;
+        return grade * unitExp;
     }
 
     /// <summary>
@@ -24,8 +23,7 @@ public class GradeTool
         //判断等级
         for (int i = 1; i <= maxGrade; i++)
         {
-            int grade = i;
-            int growGradeExp = GetTotalGradeExp(grade);
+            int growGradeExp = GetTotalGradeExp(i);
             if (totalExp < growGradeExp)
             {
                 DebugTool.Debuger.LogWarning("计算后得猪脚等级为:" + i);

@@ -144,7 +144,6 @@ public class MainPanel : BasePanel, IBeginDragHandler, IDragHandler, IEndDragHan
         // Every chapter starts locked, and the next loop unlocks chapters 1..parserBig.
         for (int i = 0; i < 5; i++)
         {
-            int temp = (i + 1);
             var p = stageBtns[i];
             p.transform.Find("LockBack").gameObject.SetActive(true);
         }

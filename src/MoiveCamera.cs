@@ -71,7 +71,6 @@ public class MoiveCamera : UnityInstanceBase<MoiveCamera>
         }
 
         //角度刷新
-        Vector3 euler = curBullet.transform.forward;
         // Needs curBullet set and its MoviePos child, which Bullet.Init creates.
         moviePos = curBullet.transform.Find("MoviePos");
 

@@ -85,8 +85,7 @@ public class Player : IRole
         float speed = gunData.GetGunAttrValue(gunID, AttrType.Speed);
         float stability = gunData.GetGunAttrValue(gunID, AttrType.Stability);
         float sight = gunData.GetGunAttrValue(gunID, AttrType.Sight);
-        // Truncated to int, e.g. 30.9 becomes 30.
-        int clip = (int)gunData.GetGunAttrValue(gunID, AttrType.Clip);
+        int clip = gunData.GetGunAttrValue(gunID, AttrType.Clip);
         //弹道属性
         curAttr.BulletObj = bulletObj;
         curAttr.fireImg = scopeImg;

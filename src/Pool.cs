@@ -27,7 +27,7 @@ public class Pool
                 Debuger.LogError("要克隆的物体为空！路径为:" + path + "***" + name);
                 return null;
             }
-            result = (GameObject)GameObject.Instantiate(Resources.Load(path + name));
+            result = GameObject.Instantiate(obj);
             result.AddComponent<Token>().ID = path + name;
             result.name = name;
         }

@@ -19,9 +19,7 @@ public class RandomTool : UnityInstanceBase<RandomTool> {
         int[] result = new int[n];
         for (int i = 0; i < total; i++)
         {
-            int temp = i;
-            temp += 1;
-            source[i] = temp;
+            source[i] = i + 1;
         }
 
         int max = total - 1;

@@ -52,8 +52,7 @@ public class RankingSystem : ISystem
     /// </summary>
     public List<KeyValuePair<int, string[]>> GetSortOverScore()
     {
-        List<KeyValuePair<int, string[]>> sortList = SortDic(GetRealRankDic());
-        return sortList;
+        return SortDic(GetRealRankDic());
     }
 
     private void SetQueueScore(List<KeyValuePair<int, string[]>> scoreList)
@@ -184,11 +183,7 @@ public class RankingSystem : ISystem
     //获得排行数据
     private string[] GetRankingQueueScore(int rankingIndex)
     {
-        string i = rankingData.GetRankingQueueScore(rankingIndex);
-
-        string[] arr = i.Split('|');
-
-        return arr;
+        return rankingData.GetRankingQueueScore(rankingIndex).Split('|');
     }
 
     //设置排行数据

@@ -61,7 +61,6 @@ public class ScenesManager : IManager
         // build order of the scenes.
         sceneType = (SceneType)level;
 
-        SceneID id = (SceneID)level;
         sceneSystem.PerformScene((SceneID)level);
     }
 

@@ -151,15 +151,14 @@ public class StagePanel : BasePanel
                 }
 
                 //三星制
-                string sID = i + "-" + j;
                 //总分数
-                float zScore = stageData.GetStageConfig(sID).LockScore;
+                float zScore = stageData.GetStageConfig(stageID).LockScore;
                 //已经分数
-                int yzScore = stageData.GetStageFill(sID);
+                int yzScore = stageData.GetStageFill(stageID);
                 // Star count from the fraction of LockScore reached. For LockScore 200, a score of
                 // 100 gives 0.5 (one star), 150 gives 0.75 (two stars) and 200 gives 1.0 (three
                 // stars). Anything above 0.99 counts as three.
-                float fill = (float)yzScore / zScore;
+                float fill = yzScore / zScore;
                 if (fill < 0.5f)
                 {
 
@@ -257,7 +256,7 @@ public class StagePanel : BasePanel
 
         // Ratio of the stored score to LockScore; 1 or more means the stage has been fully
         // cleared.
-        float fill = (float)fillValue / index;
+        float fill = fillValue / index;
 
         if (fill >= 1)
         {
@@ -283,7 +282,7 @@ public class StagePanel : BasePanel
         snhTxt.text = current;
 
         // For example, 10 stamina fills the bar to 0.5.
-        float rstFill = (float)trSnh / 20f;
+        float rstFill = trSnh / 20f;
         snhTxt.transform.parent.Find("Fill").GetComponent<Image>().fillAmount = rstFill;
 
         // Only the map whose number equals MediaTool.Instance.ID stays active.
@@ -424,7 +423,6 @@ public class StagePanel : BasePanel
         {
             bigStageIndex++;
         }
-        int index = bigStageIndex - 1;
     }
     /// <summary>
     /// Moves the map index back, with 1 as the floor.
@@ -435,7 +433,6 @@ public class StagePanel : BasePanel
         {
             bigStageIndex--;
         }
-        int index = bigStageIndex - 1;
     }
 
     public override void OnEnter()

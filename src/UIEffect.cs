@@ -19,27 +19,25 @@ public class UIEffect : UnityInstanceBase<UIEffect>
   {
     // The parent check runs once, 0.2 seconds after Start. A later change of parent does not
     // trigger it again.
-    TimerTool.Instance.Invoke(0.2f, (System.Action) (() =>
+    TimerTool.Instance.Invoke(0.2f, () =>
     {
       this.SetParent();
-    }), false);
+    }, false);
   }
 
   private void SetParent ()
     {
         Transform parent = this.transform.parent;
-        bool flag = parent == (UnityEngine.Object) null;
-
-        if (flag)
+        if (parent == null)
         {
           return;
         }
 
         // A parent named like "Stage03" splits to "Stag" first and is left alone. Any other parent
         // opens stage 1 of the current ID; ID 2 gives ScrollViewMap002 and "2-1".
-        string[] strArray = parent.name.Split ('e');
+        string[] nameParts = parent.name.Split ('e');
 
-        if (strArray [0] != "Stag")
+        if (nameParts [0] != "Stag")
     {
       Transform trans = this.stagePanel.transform.Find ("AllMap/ScrollViewMap00" + MediaTool.Instance.ID + "/Viewport/Content/Stage0" + 1);
       this.stagePanel.StageBtnClick (trans, MediaTool.Instance.ID + "-" + 1);

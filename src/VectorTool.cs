@@ -83,8 +83,6 @@ public class VectorTool
     /// </summary>
     public static Vector3 ParseVector(string vecStr)
     {
-        Vector3[] retVec = new Vector3[2];
-
         Vector3 posVec;
         posVec = new Vector3();
 
