@@ -8,8 +8,8 @@ using UnityEngine;
 /// </summary>
 public class Animal : IEnemy
 {
-    private Tween tween01;
-    private Tween tween02;
+    private Tween walkTween;
+    private Tween turnTween;
     AnimationCurve animCurve = new AnimationCurve();
 
     private float horStep = 5;
@@ -91,7 +91,7 @@ public class Animal : IEnemy
             tween.Pause();
         }
         tweenMng.RemoveTween(roteTween);
-        tweenMng.RemoveTween(tween01);
+        tweenMng.RemoveTween(walkTween);
 
 
         GameObject pd = new GameObject();
@@ -120,16 +120,16 @@ public class Animal : IEnemy
     /// </summary>
     protected virtual void Anim()
     {
-        if (tween01 != null)
+        if (walkTween != null)
         {
-            tween01.Kill();
-            tweenMng.RemoveTween(tween01);
+            walkTween.Kill();
+            tweenMng.RemoveTween(walkTween);
         }
 
-        if (tween02 != null)
+        if (turnTween != null)
         {
-            tween02.Kill();
-            tweenMng.RemoveTween(tween02);
+            turnTween.Kill();
+            tweenMng.RemoveTween(turnTween);
         }
         if (model == null)
         {
@@ -151,18 +151,18 @@ public class Animal : IEnemy
         // With dirIndex -1 and horStep 5, the target is 5 units along -right. After the -180°
         // turn, right points the other way, so the next leg returns.
         var Pos = transform.localPosition + transform.localRotation * Vector3.right * horStep * dirIndex;
-        tween01 = transform.DOLocalMove(Pos, timer);
-        tween01.SetEase(Ease.Linear);
-        tween01.OnComplete(() =>
+        walkTween = transform.DOLocalMove(Pos, timer);
+        walkTween.SetEase(Ease.Linear);
+        walkTween.OnComplete(() =>
         {
             Vector3 rote = new Vector3(transform.localRotation.eulerAngles.x, transform.localRotation.eulerAngles.y + dirIndex * 180, transform.localRotation.eulerAngles.z);
-            tween02 = transform.DOLocalRotate(rote, 1f).OnComplete(() =>
+            turnTween = transform.DOLocalRotate(rote, 1f).OnComplete(() =>
             {
                 isAnimOver = true;
                 isCanWalk = true;
             });
-            tweenMng.AddTween(tween02);
+            tweenMng.AddTween(turnTween);
         });
-        tweenMng.AddTween(tween01);
+        tweenMng.AddTween(walkTween);
     }
 }

@@ -149,7 +149,7 @@ public class BattlePanel : BasePanel
     /// 设置瞄准图片
     /// </summary>
     /// <param name="sprite"></param>
-    public void SetScoreImg(Sprite sprite)
+    public void SetScopeSprite(Sprite sprite)
     {
         scopeImg.GetComponent<Image>().sprite = sprite;
     }
@@ -224,7 +224,7 @@ public class BattlePanel : BasePanel
     /// <returns></returns>
     public float SetBattleOverImg(bool isWin)
     {
-        float duiT = 1f;
+        float dt = 1f;
         if (isWin)
         {
             winImg.SetActive(true);
@@ -238,8 +238,8 @@ public class BattlePanel : BasePanel
         tweenMng.SetTimeScale(0, false);
         battleOverImg.transform.localPosition = new Vector3(0, 1000f, 0);
         battleOverImg.gameObject.SetActive(true);
-        battleOverImg.transform.DOLocalMoveY(-100, duiT);
-        return duiT;
+        battleOverImg.transform.DOLocalMoveY(-100, dt);
+        return dt;
     }
     public override void OnEnter()
     {

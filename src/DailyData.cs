@@ -20,13 +20,13 @@ public class DailyData : IData
         PrefsTool.SetDailyIndex(dailyIndex);
     }
 
-    public void SetTodayTime02(string time)
+    public void SetDailyIndexTime(string time)
     {
-        PrefsTool.SetTodayTime02(time);
+        PrefsTool.SetDailyIndexTime(time);
     }
 
-    public string GetTodayTime02()
+    public string GetDailyIndexTime()
     {
-        return PrefsTool.GetTodayTime02();
+        return PrefsTool.GetDailyIndexTime();
     }
 }

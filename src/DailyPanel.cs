@@ -159,12 +159,12 @@ public class DailyPanel : BasePanel
     int GetBrushIndex()
     {
         int index = 0;
-        bool isToday = dailySystem.IsToDay02();
+        bool isToday = dailySystem.IsDailyIndexToDay();
         if (!isToday)//一定条件
         {
             index = Random.Range(1, 5);
             dailyData.SetDailyIndex(index);
-            dailyData.SetTodayTime02(System.DateTime.Now.Date.ToString());
+            dailyData.SetDailyIndexTime(System.DateTime.Now.Date.ToString());
         }
         else
         {

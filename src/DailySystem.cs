@@ -76,10 +76,10 @@ public class DailySystem : ISystem
         return true;
     }
 
-    public bool IsToDay02 ()
+    public bool IsDailyIndexToDay ()
     {
         // This is the same check against a second stored date, which this class never writes.
-        string todayTime = PrefsTool.GetTodayTime02 ();
+        string todayTime = PrefsTool.GetDailyIndexTime ();
         if (todayTime == "None")
         {
             return false;

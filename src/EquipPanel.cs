@@ -316,9 +316,9 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 		//获取枪的配件 等级
 		int bulletLvl = partData.GetPartLevel(PartType.Bullet, curGunID);
 		//获取枪的总数据
-		var gunPos = gunData.GetGunConfig();
+		var gunConfig = gunData.GetGunConfig();
 		var curGunModel = gunData.GetGunConfig(curGunID);
-		foreach (var item in gunPos)
+		foreach (var item in gunConfig)
 		{
 			var gunPosTran = equipsTran.transform.Find("BackImg" + item.Value.ID+"/GunPos");
 			//如果是刷新相应的枪,那么移除 才创建出来的枪 
@@ -431,7 +431,7 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 	/// <param name="gunIDs"></param>
 	private void ChangeLockSelectBtn(int curGunID, params int[] gunIDs)
 	{
-		var num = 0;
+		var lockNum = 0;
 		List<int> gunIDList = gunIDs.ToList<int>();
 		if (!gunIDList.Contains(curGunID))
 		{
@@ -444,19 +444,19 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 			//进行判断显示 几状态数值
 			if (curGunID == 2002)
 			{
-				num = 2;
+				lockNum = 2;
 			}
 			else if (curGunID == 2003)
 			{
-				num = 3;
+				lockNum = 3;
 			}
 			else if (curGunID == 3002)
 			{
-				num = 4;
+				lockNum = 4;
 			}
 			else if (curGunID == 3003)
 			{
-				num = 5;
+				lockNum = 5;
 			}
 			else
 			{
@@ -466,7 +466,7 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 			// the owned or buy sprites that RefreshGun set just before.
 			Stateimg.sprite = ownerNOIcon;
 			selectBtn.GetComponent<Image>().sprite = lockIcon;
-			selectBtnLockNum = num;
+			selectBtnLockNum = lockNum;
 		}
 	}
 

@@ -59,8 +59,8 @@ public class EquipSystem : ISystem
             MessageTool.ShowMessage("购买成功,获得新武器", ColorType.White);
             GameFacade.Instance.audioMng.PlayEffect(MusicType.Award);
             // Cannot go negative, because this branch runs only when gold >= price.
-            int sunGold = gold - price;
-            userData.SetUserGold(sunGold);
+            int leftGold = gold - price;
+            userData.SetUserGold(leftGold);
             userData.SetUserGunID(gunId);
             EquipPanel equipPanel = uiMng.GetPanel<EquipPanel>(PanelType.EquipPanel);
             if (equipPanel != null)
@@ -99,8 +99,8 @@ public class EquipSystem : ISystem
         int realPrice = curLevelValue * price;
         if (gold >= realPrice)
         {
-            int sunGold = gold - realPrice;
-            userData.SetUserGold(sunGold);
+            int leftGold = gold - realPrice;
+            userData.SetUserGold(leftGold);
             partData.SetPartLevel(partType, gunId, curLevelValue + 1);
             MessageTool.ShowMessage("升级成功", ColorType.White);
             GameFacade.Instance.audioMng.PlayEffect(MusicType.UpGradeOK);

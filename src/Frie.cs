@@ -68,7 +68,7 @@ public class Frie : FSMState
 
         // Force = 2600 × speed / (speed + 100); a float speed of 100 gives 1300.
         float f = mPlayer.curAttr.speed / (mPlayer.curAttr.speed + 100);
-        float Y = Force * f;
+        float bulletForce = Force * f;
 
         GameObject go = GameObject.Instantiate(mPlayer.curAttr.BulletObj);
 
@@ -82,29 +82,29 @@ public class Frie : FSMState
 
         RaycastHit hit;
 
-        Vector3 position = Vector3.one;
+        Vector3 dir = Vector3.one;
 
         // The bullet is only placed, pushed and followed by the camera when the ray hits a
         // collider; a shot that hits nothing takes its unused bullet away again.
         if (Physics.Raycast(ray, out hit))
         {
-            position = (hit.point - fireTran.position).normalized;
+            dir = (hit.point - fireTran.position).normalized;
             go.transform.position = fireTran.position;
-            go.transform.forward = position;
+            go.transform.forward = dir;
             mPlayer.curAttr.curBullet = go.AddComponent<Bullet>();
-            rigidbody.AddForce(position * Y);
+            rigidbody.AddForce(dir * bulletForce);
 
             if (hit.collider.CompareTag("Target"))
             {
                 // Target collider names must parse as integers, or int.Parse throws.
-                int num = int.Parse(hit.collider.name);
+                int loopCount = int.Parse(hit.collider.name);
 
                 MediaTool.Instance.HitData.isTarget = true;
-                MediaTool.Instance.HitData.Target = num;
+                MediaTool.Instance.HitData.Target = loopCount;
                 MediaTool.Instance.HitData.hitCollider = hit.collider;
                 MediaTool.Instance.HitData.RaycastHit = hit;
 
-                Debuger.LogError("我击中" + num + "环了~");
+                Debuger.LogError("我击中" + loopCount + "环了~");
             }
 
             audioMng.PlayEffect(MusicType.ACR_fire);

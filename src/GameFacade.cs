@@ -116,7 +116,7 @@ public class GameFacade : UnityInstanceBase<GameFacade> {
         Time.timeScale = 1f;
     }
 
-    public void LoadingTest(SceneType sceneType) {
+    public void LoadSceneAsync(SceneType sceneType) {
         StartCoroutine(loadScene(sceneType));
     }
 

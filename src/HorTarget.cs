@@ -44,12 +44,12 @@ public class HorTarget : IEnemy
         // The target is computed once from the spawn position, in the parent's space as the tween
         // moves, so the loop always runs between these two points.
         var Pos = transform.localPosition + transform.localRotation * Vector3.right * horStep;
-        var Tween = transform.DOLocalMove(Pos, timer).OnComplete(() =>
+        var tween = transform.DOLocalMove(Pos, timer).OnComplete(() =>
         {
 
         });
-        Tween.SetEase(Ease.Linear);
-        Tween.SetLoops(-1, LoopType.Yoyo);
-        tweenMng.AddTween(Tween);
+        tween.SetEase(Ease.Linear);
+        tween.SetLoops(-1, LoopType.Yoyo);
+        tweenMng.AddTween(tween);
     }
 }

@@ -38,28 +38,28 @@ public class IEnemy : IRole
             index = -1;
         }
 
-        UserModel detailModel = userData.GetUserConfig(1001);
-        this.CloneHorStep = detailModel.CloneHorStep;
-        this.CloneVerStep = detailModel.CloneVerStep;
+        UserModel userModel = userData.GetUserConfig(1001);
+        this.CloneHorStep = userModel.CloneHorStep;
+        this.CloneVerStep = userModel.CloneVerStep;
 
         StageModel stageModel = stageData.GetStageConfig(MediaTool.Instance.StageID);
 
-        NodeModel mapTimeModel = null;
+        NodeModel nodeModel = null;
 
         if (battleSystem.gameType == GameType.Stage)
         {
-            mapTimeModel = nodeData.GetNodeConfig(stageModel.NodeID);
+            nodeModel = nodeData.GetNodeConfig(stageModel.NodeID);
         }
         else
         {
             // MapAndNodeID must look like "a-b" with a numeric second part. Otherwise the index or
             // parse throws.
-            var temp = MediaTool.Instance.MapAndNodeID.Split('-');
-            mapTimeModel = nodeData.GetNodeConfig(int.Parse(temp[1]));
+            var mapAndNode = MediaTool.Instance.MapAndNodeID.Split('-');
+            nodeModel = nodeData.GetNodeConfig(int.Parse(mapAndNode[1]));
         }
 
-        var mapData = VectorTool.ParseNodeTran(mapTimeModel.EnemyTran);
-        var hostageData = VectorTool.ParseNodeTran(mapTimeModel.HostageTran);
+        var mapData = VectorTool.ParseNodeTran(nodeModel.EnemyTran);
+        var hostageData = VectorTool.ParseNodeTran(nodeModel.HostageTran);
 
         transform.localPosition = mapData[0];
 

@@ -383,7 +383,7 @@ public class MainPanel : BasePanel, IBeginDragHandler, IDragHandler, IEndDragHan
         {
             return;
         }
-        bool isOrNo = true;
+        bool isActive = true;
         string snhText = string.Empty;
         if (sNHSystem.IsUpdating)
         {
@@ -396,7 +396,7 @@ public class MainPanel : BasePanel, IBeginDragHandler, IDragHandler, IEndDragHan
             // and EquipPanel if they are open.
             snhText = string.Format("{0:00}", time[1]) + string.Format("{0::00}", time[2]) + "后 +2";
             timeTxt.text = snhText;
-            isOrNo = true;
+            isActive = true;
         }
         else
         {
@@ -404,9 +404,9 @@ public class MainPanel : BasePanel, IBeginDragHandler, IDragHandler, IEndDragHan
             {
                 timeTxt.gameObject.SetActive(false);
             }
-            isOrNo = false;
+            isActive = false;
         }
-        UpdateOtherSNHTime(isOrNo, snhText);
+        UpdateOtherSNHTime(isActive, snhText);
     }
 
     #endregion

@@ -14,7 +14,7 @@ public class Player : IRole
     //状态机
     private FSMSystem mFsm;
     //当前状态
-    protected StateID stageType;
+    protected StateID stateType;
     //是否开枪
     public bool IsPressDown;
     //当前动画
@@ -105,7 +105,7 @@ public class Player : IRole
         // Only configAttr receives the stage's score target.
         configAttr.configScore = stageModel.LockScore;
         uiMng.GetPanel<BattlePanel>(PanelType.BattlePanel).SetClipTxt();//设置显示弹夹个数
-        uiMng.GetPanel<BattlePanel>(PanelType.BattlePanel).SetScoreImg(Resources.Load<Sprite>("Icon/ScopeImg/" + userData.GetDressGunType()));//设置准心图片
+        uiMng.GetPanel<BattlePanel>(PanelType.BattlePanel).SetScopeSprite(Resources.Load<Sprite>("Icon/ScopeImg/" + userData.GetDressGunType()));//设置准心图片
         ETCTouchPad touchPad = uiMng.GetPanel<BattlePanel>(PanelType.BattlePanel).transform
                                     .Find("TouchPad").GetComponent<ETCTouchPad>();//查找摇杆组件
         TouchPad = touchPad;                            
@@ -328,25 +328,25 @@ public class Player : IRole
     //状态管理
     public void Begin()
     {
-        // These only record stageType and do not switch the FSM.
-        stageType = StateID.Begin;
+        // These only record stateType and do not switch the FSM.
+        stateType = StateID.Begin;
     }
     public void Idle()
     {
-        stageType = StateID.Idle;
+        stateType = StateID.Idle;
     }
     public void Aim()
     {
-        stageType = StateID.Aim;
+        stateType = StateID.Aim;
     }
     public void Frie()
     {
-        stageType = StateID.Frie;
+        stateType = StateID.Frie;
 
     }
     public void Reload()
     {
-        stageType = StateID.Reload;
+        stateType = StateID.Reload;
     }
 
 }

@@ -226,7 +226,7 @@ public class PrefsTool
     /// <summary>
     /// 今日时间标记
     /// </summary>
-    public static string GetTodayTime02()
+    public static string GetDailyIndexTime()
     {
         string key = "User" + USERID.ToString() + "TodayTime02";
         if (PlayerPrefs.HasKey(key))
@@ -236,7 +236,7 @@ public class PrefsTool
         return "None";
     }
 
-    public static void SetTodayTime02(string time)
+    public static void SetDailyIndexTime(string time)
     {
         string key = "User" + USERID.ToString() + "TodayTime02";
         PlayerPrefs.SetString(key, time);

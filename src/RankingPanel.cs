@@ -86,39 +86,39 @@ public class RankingPanel : BasePanel
         {
             GameObject role = Instantiate(item, itemParent);
             role.transform.Find("ScoreTxt").GetComponent<Text>().text ="得分:" +rankList[i].Value[1];
-            Transform rankBtn = role.transform.Find("Rank/RankBack/RankTxt");
-            rankBtn.GetComponent<Text>().text = (i + 1).ToString();
+            Transform rankTxt = role.transform.Find("Rank/RankBack/RankTxt");
+            rankTxt.GetComponent<Text>().text = (i + 1).ToString();
             role.transform.Find("TimeTxt").GetComponent<Text>().text = rankList[i].Value[0];
 
             // Hide the numeric rank first. Only rows from fourth place down turn it back on.
-            rankBtn.parent.gameObject.SetActive(false);
+            rankTxt.parent.gameObject.SetActive(false);
 
 
             // Clear all three medal images, because the row template may carry any of them.
             for (int j = 1; j <= 3; j++)
             {
-                rankBtn.parent.parent.Find("RankImg" + j).gameObject.SetActive(false);
+                rankTxt.parent.parent.Find("RankImg" + j).gameObject.SetActive(false);
             }
             // The first three rows show medal RankImg1 to RankImg3 instead of the number. For
             // example, row index 1 shows RankImg2.
             if (i == 0)
             {
                 int index = i + 1;
-                rankBtn.parent.parent.Find("RankImg" + index).gameObject.SetActive(true);
+                rankTxt.parent.parent.Find("RankImg" + index).gameObject.SetActive(true);
             }
             else if (i == 1)
             {
                 int index = i + 1;
-                rankBtn.parent.parent.Find("RankImg" + index).gameObject.SetActive(true);
+                rankTxt.parent.parent.Find("RankImg" + index).gameObject.SetActive(true);
             }
             else if (i == 2)
             {
                 int index = i + 1;
-                rankBtn.parent.parent.Find("RankImg" + index).gameObject.SetActive(true);
+                rankTxt.parent.parent.Find("RankImg" + index).gameObject.SetActive(true);
             }
             else
             {
-                rankBtn.parent.gameObject.SetActive(true);
+                rankTxt.parent.gameObject.SetActive(true);
             }
            
             // Clones keep the template's inactive state until they are enabled here.

@@ -77,15 +77,15 @@ public class SNHSystem : ISystem
         int minute = now.Minute;
         int second = now.Second;
 
-        int aTotalMinute = 0;
+        int elapsedTicks = 0;
         int elapsedMinute = (hour * 60 + minute) - (timeArr[0] * 60 + timeArr[1]);
         if (elapsedMinute > 0)
         {
-            aTotalMinute = elapsedMinute * 60 / unitSecond;
+            elapsedTicks = elapsedMinute * 60 / unitSecond;
         }
 
         // Each whole 120-second tick while away gives 2, as a tick does while the game runs.
-        AddSNHCount(aTotalMinute * 2);
+        AddSNHCount(elapsedTicks * 2);
         hUnitSecond -= second;
         isCheck = true;
     }

@@ -101,6 +101,6 @@ public class ScenesManager : IManager
     {
         uiMng.DestroyUI();
         this.sceneType = sceneType;
-        GameFacade.Instance.LoadingTest(sceneType);
+        GameFacade.Instance.LoadSceneAsync(sceneType);
     }
 }

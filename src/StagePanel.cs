@@ -251,12 +251,12 @@ public class StagePanel : BasePanel
         stageIcon.sprite = Resources.Load<Sprite>("Icon/StageIcon/" + stage.Icon);
         //显示关卡奖励
         //判断关卡是否达标
-        float index = stage.LockScore;
+        float lockScore = stage.LockScore;
         int fillValue = stageData.GetStageFill(MediaTool.Instance.StageID);
 
         // Ratio of the stored score to LockScore; 1 or more means the stage has been fully
         // cleared.
-        float fill = fillValue / index;
+        float fill = fillValue / lockScore;
 
         if (fill >= 1)
         {

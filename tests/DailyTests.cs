@@ -24,10 +24,10 @@ public class DailyTests
             OpenDaily();
             Assert.Equal(pick, MediaTool.Instance.StageID);
         }
-        PrefsTool.SetTodayTime02(System.DateTime.Now.Date.AddDays(-1).ToString());
+        PrefsTool.SetDailyIndexTime(System.DateTime.Now.Date.AddDays(-1).ToString());
         Click(daily.exitBtn);
         OpenDaily();
-        Assert.Equal(System.DateTime.Now.Date.ToString(), PrefsTool.GetTodayTime02());
+        Assert.Equal(System.DateTime.Now.Date.ToString(), PrefsTool.GetDailyIndexTime());
         Assert.Equal(MediaTool.Instance.StageID, "0-" + PrefsTool.GetDailyIndex());
     }
 
@@ -39,7 +39,7 @@ public class DailyTests
         Start(NewData(), () =>
         {
             PrefsTool.SetDailyIndex(index);
-            PrefsTool.SetTodayTime02(System.DateTime.Now.Date.ToString());
+            PrefsTool.SetDailyIndexTime(System.DateTime.Now.Date.ToString());
         });
         DailyPanel daily = OpenDaily();
         Assert.Equal("0-" + index, MediaTool.Instance.StageID);
