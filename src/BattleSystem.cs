@@ -168,7 +168,7 @@ public class BattleSystem:ISystem
         //更新解锁
         int curPassStage = stageData.GetPassStageCount();
         // Stage number across maps, with 9 stages per map: map 2, stage 3 gives 12.
-        int curHistoryPassStage = (mapID - 1) * 9 + StageID; 
+        int curHistoryPassStage = (mapID - 1) * ParserTool.STAGECOUNT + StageID; 
         if (curHistoryPassStage <= curPassStage)
         {
             //校验正常

@@ -198,7 +198,7 @@ public class CastPanel : BasePanel
         int stageIndex = int.Parse(ss[1]);
         if (mapIndex < 5)
         {
-            if (stageIndex < 9)
+            if (stageIndex < ParserTool.STAGECOUNT)
             {
                 stageIndex += 1;
             }
@@ -210,7 +210,7 @@ public class CastPanel : BasePanel
         }
         else
         {
-            if (stageIndex < 9)
+            if (stageIndex < ParserTool.STAGECOUNT)
             {
                 stageIndex += 1;
             }

@@ -290,10 +290,10 @@ public class EquipPanel:BasePanel, IBeginDragHandler, IDragHandler, IEndDragHand
 		//体力刷新
 		int snh = userData.GetUserSNH();
 		// Stamina is shown as current over its cap of 20, as StagePanel shows it.
-		string snhText = snh+"/20";
+		string snhText = snh+"/"+SNHSystem.snhMax;
 		snhTxt.text = snhText;
 		// For example, 10 stamina fills the bar to 0.5.
-		float snhFill = snh/ 20f;
+		float snhFill = (float)snh/ SNHSystem.snhMax;
 		snhTxt.transform.parent.Find("Fill").GetComponent<Image>().fillAmount = snhFill;
 
 

@@ -241,9 +241,9 @@ public class MainPanel : BasePanel, IBeginDragHandler, IDragHandler, IEndDragHan
         int SNH = userData.GetUserSNH();
         
 
-        // 20 is the energy cap; below it regeneration runs, and the timer is only started if the
+        // snhMax (20) is the energy cap; below it regeneration runs, and the timer is only started if the
         // system is not already counting.
-        if (SNH < 20)
+        if (SNH < SNHSystem.snhMax)
         {
             IsCanUpdate = true;
             if (!sNHSystem.IsUpdating)
@@ -255,7 +255,7 @@ public class MainPanel : BasePanel, IBeginDragHandler, IDragHandler, IEndDragHan
         {
             sNHData.ClearUseTimeArr();
         }
-        snhTxt.text = SNH.ToString() + "/" + 20.ToString();
+        snhTxt.text = SNH.ToString() + "/" + SNHSystem.snhMax.ToString();
         timeTxt.gameObject.SetActive(false);
         #endregion
 
@@ -441,9 +441,9 @@ public class MainPanel : BasePanel, IBeginDragHandler, IDragHandler, IEndDragHan
 
         #region 刷新SNH
         int curSNH = userData.GetUserSNH();
-        string snhtxt = curSNH.ToString() + "/" + 20.ToString();
+        string snhtxt = curSNH.ToString() + "/" + SNHSystem.snhMax.ToString();
         snhTxt.text = snhtxt;
-        float snhFill = curSNH / 20f;
+        float snhFill = (float)curSNH / SNHSystem.snhMax;
         snhTxt.transform.parent.Find("Fill").GetComponent<Image>().fillAmount = snhFill;
 
         //刷新其它界面

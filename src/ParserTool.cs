@@ -2,7 +2,7 @@ using DebugTool;
 using UnityEngine;
 public class ParserTool
 {
-    const int STAGECOUNT = 9;
+    public const int STAGECOUNT = 9;
 
     public ParserTool()
     {

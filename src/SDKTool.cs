@@ -127,19 +127,19 @@ public class DoAction
         switch (sDKActionType)
         {
             case SDKActionType.Init:
-                SDKRequest(6, code);
+                SDKRequest(FucIDType.LoadingOver, code);
                 break;
             case SDKActionType.MaskSDK:
-                SDKRequest(10, code);
+                SDKRequest(FucIDType.IsMaskSDK, code);
                 break;
             case SDKActionType.Advert:
 
-                SDKRequest(1, code);
+                SDKRequest(FucIDType.IsCanWatch, code);
 
 
                 break;
             case SDKActionType.Banner:
-                SDKRequest(3, code);
+                SDKRequest(FucIDType.IsOpenBanner, code);
                 break;
             case SDKActionType.Video:
 
@@ -158,7 +158,7 @@ public class DoAction
     /// Android only. Calls the static UnityCallBack on UnityPlayer.currentActivity with JSON of the
     /// form {TypeID:1, Data:{FucID, Code}}.
     /// </summary>
-    private void SDKRequest(int fucId, string code="true")
+    private void SDKRequest(FucIDType fucId, string code="true")
     {
         using AndroidJavaClass jO = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         using AndroidJavaObject jo = jO.GetStatic<AndroidJavaObject>("currentActivity");
@@ -166,7 +166,7 @@ public class DoAction
         jsonModel.TypeID = 1;
         JsonData jsonData = new JsonData();
         jsonModel.Data = jsonData;
-        jsonModel.Data.FucID = fucId;
+        jsonModel.Data.FucID = (int)fucId;
         jsonModel.Data.Code = code;
         string jsonStr = JsonUtility.ToJson(jsonModel);
         jo.CallStatic("UnityCallBack", jsonStr);

@@ -105,7 +105,7 @@ public class SSDKTool : UnityInstanceBase<SSDKTool>
         jsonModel.TypeID = 1;
         JsonData jsonData = new JsonData();
         jsonModel.Data = jsonData;
-        jsonModel.Data.FucID = 1;
+        jsonModel.Data.FucID = (int)FucIDType.IsCanWatch;
         string jsonStr = JsonUtility.ToJson(jsonModel);
         jo.CallStatic("UnityCallBack", jsonStr);
     }
@@ -120,7 +120,7 @@ public class SSDKTool : UnityInstanceBase<SSDKTool>
         jsonModel.TypeID = 1;
         JsonData jsonData = new JsonData();
         jsonModel.Data = jsonData;
-        jsonModel.Data.FucID = 3;
+        jsonModel.Data.FucID = (int)FucIDType.IsOpenBanner;
         // bool.ToString gives "True" or "False", capitalised, unlike the "true" literal used
         // elsewhere.
         jsonModel.Data.Code = boo.ToString();
@@ -143,7 +143,7 @@ public class SSDKTool : UnityInstanceBase<SSDKTool>
         jsonModel.TypeID = 2;
         JsonData jsonData = new JsonData();
         jsonModel.Data = jsonData;
-        jsonModel.Data.FucID = 6;
+        jsonModel.Data.FucID = (int)FucIDType.LoadingOver;
         jsonModel.Data.Code = "true";
         string jsonStr = JsonUtility.ToJson(jsonModel);
         jo.CallStatic("UnityCallBack", jsonStr);

@@ -278,11 +278,11 @@ public class StagePanel : BasePanel
         int trSnh = userData.GetUserSNH();
         // Stamina is shown as current over a fixed maximum of 20. PlayBtnClick parses this exact
         // "current/max" format.
-        string current = trSnh.ToString() + "/" + 20;
+        string current = trSnh.ToString() + "/" + SNHSystem.snhMax;
         snhTxt.text = current;
 
         // For example, 10 stamina fills the bar to 0.5.
-        float rstFill = trSnh / 20f;
+        float rstFill = (float)trSnh / SNHSystem.snhMax;
         snhTxt.transform.parent.Find("Fill").GetComponent<Image>().fillAmount = rstFill;
 
         // Only the map whose number equals MediaTool.Instance.ID stays active.
