@@ -24,7 +24,7 @@ while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
             case "press": FireButton().OnPointerDown(); break;
             case "release": FireButton().OnPointerUp(); break;
             case "swipe": Swipe(arg); break;
-            case "sdk": UnityInstanceBase<SDKTool>.Instance.SDKCallBack(arg); break;
+            case "sdk": SDKTool.Instance.SDKCallBack(arg); break;
             case "show": Show(arg == "/" ? null : Lookup(arg ?? "Canvas"), ""); break;
             default: Console.WriteLine("commands: wait S | click PATH | press | release | swipe PATH left|right | sdk JSON | show [PATH] | quit"); break;
         }

@@ -5,7 +5,7 @@ using static GameBoot;
 public class AdvertTests
 {
     static void Reply(int fucID, string code) =>
-        UnityInstanceBase<SDKTool>.Instance.SDKCallBack("{\"TypeID\":1,\"Data\":{\"FucID\":" + fucID + ",\"Code\":\"" + code + "\"}}");
+        SDKTool.Instance.SDKCallBack("{\"TypeID\":1,\"Data\":{\"FucID\":" + fucID + ",\"Code\":\"" + code + "\"}}");
 
     /// <summary>Back to a new main menu, as after a stage.</summary>
     static MainPanel NewMainMenu()
@@ -78,7 +78,7 @@ public class AdvertTests
     public void TheSecondBridgeRoutesRepliesAndShowsRefusals()
     {
         Start(NewData());
-        SSDKTool bridge = UnityInstanceBase<SSDKTool>.Instance;
+        SSDKTool bridge = SSDKTool.Instance;
         int requests = AndroidJavaObject.Requests.Count;
         bridge.SDKAction(SDKType.Advert, PanelType.MainPanel);
         bridge.SDKAction(SDKType.Banner, PanelType.None, false);

@@ -19,7 +19,7 @@ public class LaunchTests
         Assert.Equal(1001, PrefsTool.GetDressGunID());
         Assert.Equal(0, PrefsTool.GetPassStageCount());
         for (int i = 1; i < 5; i++) Assert.True(main.stageBtns[i].transform.Find("LockBack").gameObject.activeSelf);
-        Assert.Equal(main.pageBtns[0].transform, UnityInstanceBase<PageNow>.Instance.transform.parent);
+        Assert.Equal(main.pageBtns[0].transform, PageNow.Instance.transform.parent);
         Assert.Equal(1132, main.contentTran.localPosition.x, 1);
         Assert.Equal(1, Handheld.Vibrations);
         Assert.Contains(AndroidJavaObject.Requests, r => r.Contains("\"FucID\":6"));

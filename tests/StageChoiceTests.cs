@@ -65,7 +65,7 @@ public class StageChoiceTests
         for (int i = 0; i < 6; i++) Click(main.RightBtn);
         Engine.Run(1);
         Assert.Equal(-1132, main.contentTran.localPosition.x, 1);
-        Assert.Equal(main.pageBtns[4].transform, UnityInstanceBase<PageNow>.Instance.transform.parent);
+        Assert.Equal(main.pageBtns[4].transform, PageNow.Instance.transform.parent);
         Assert.Equal(Vector3.one, main.stageBtns[4].transform.localScale);
         Assert.Equal(0.6f, main.stageBtns[0].transform.localScale.y, 3);
 
