@@ -137,16 +137,16 @@ public class IEnemy : IRole
     {
         mFsm = new FSMSystem();
 
-        Birth Birth = new Birth(mFsm, this);
-        AddAllTransition(Birth);
+        Birth birth = new Birth(mFsm, this);
+        AddAllTransition(birth);
 
-        Move Move = new Move(mFsm, this);
-        AddAllTransition(Move);
+        Move move = new Move(mFsm, this);
+        AddAllTransition(move);
 
-        Die Die = new Die(mFsm, this);
-        AddAllTransition(Die);
+        Die die = new Die(mFsm, this);
+        AddAllTransition(die);
 
-        mFsm.AddStates(Birth, Move, Die);
+        mFsm.AddStates(birth, move, die);
     }
 
     /// <summary>
