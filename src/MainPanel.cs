@@ -241,8 +241,8 @@ public class MainPanel : BasePanel, IBeginDragHandler, IDragHandler, IEndDragHan
         int SNH = userData.GetUserSNH();
         
 
-        // snhMax (20) is the energy cap; below it regeneration runs, and the timer is only started if the
-        // system is not already counting.
+        // snhMax (20) is the energy cap; below it regeneration runs, and the timer is only started
+        // if the system is not already counting.
         if (SNH < SNHSystem.snhMax)
         {
             IsCanUpdate = true;
